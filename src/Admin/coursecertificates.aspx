@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" Inherits="Admin_coursecertificates" CodeFile="coursecertificates.aspx.cs" Title="" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" Inherits="Admin_coursecertificates" CodeBehind="coursecertificates.aspx.cs" Title="" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
    <script type="text/javascript" src="//www.google.com/jsapi"></script>

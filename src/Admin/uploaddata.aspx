@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="uploaddata.aspx.cs" Inherits="Admin_uploaddata" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="uploaddata.aspx.cs" Inherits="Admin_uploaddata" Title="Untitled Page" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <div class="MainHead" style="width:100%">UPLOAD</div>
 <div>&nbsp;</div>

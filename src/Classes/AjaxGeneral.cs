@@ -1,0 +1,6 @@
+/// <summary>
+/// Shared Ajax methods for the screens (registered by the reports).
+/// </summary>
+public class AjaxGeneral
+{
+}
