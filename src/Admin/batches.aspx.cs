@@ -8,6 +8,8 @@ using System.Web.UI.WebControls;
 public partial class Admin_batches : System.Web.UI.Page
 {
     NsCAPDAL.CAPAdminDAL objDal;
+    protected CourseBranchSemester CourseBranchSemester1;
+    protected Label lblError;
 
     protected void Page_Load(object sender, EventArgs e)
     {
