@@ -10,13 +10,6 @@ using System.Data.SqlClient;
 using CAP.Classes;
 public partial class Admin_uploaddata : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-
-    }
-
-
-
     protected void btnUpload_Click(object sender, EventArgs e)
     {
         try
