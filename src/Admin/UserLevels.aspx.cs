@@ -14,7 +14,8 @@ using System.Text;
 
 public partial class UserLevels : System.Web.UI.Page
 {
-    private CAPAdminDAL dal;
+    protected Label lblError;
+    protected DropDownList ddlModule;
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(UserLevels));
@@ -27,6 +28,7 @@ public partial class UserLevels : System.Web.UI.Page
             {
                 CAPAdminDAL dalObj = new CAPAdminDAL();
                 DataTable dt = dalObj.GetModules();
+                Session["dt"] = dal.GetAllModulesWithDetails(0);
 
                 ddlModule.Items.Add(new ListItem("Select", "-1"));
                 foreach (DataRow dr in dt.Rows)
@@ -94,7 +96,7 @@ public partial class UserLevels : System.Web.UI.Page
             scrlist.Append("<td align='center'>Edit<br/><input type='checkbox' id='chkHE' onclick=\"OnClickHeaderCheckBox('tblScreens',4,this)\" /></td>");
             scrlist.Append("<td align='center'>Delete<br/><input type='checkbox' id='chkHD' onclick=\"OnClickHeaderCheckBox('tblScreens',5,this)\" /></td>");
             scrlist.Append("<td align='center'>Print</br><input type='checkbox' id='chkHP' onclick=\"OnClickHeaderCheckBox('tblScreens',6,this)\" /></td>");
-            scrlist.Append("<td align='center'>Data</br><input type='checkbox' id='chkHS' onclick=\"OnClickHeaderCheckBox('tblScreens',6,this)\" /></td>");
+            scrlist.Append("<td align='center'>Data</br><input type='checkbox' id='chkHS' onclick=\"OnClickHeaderCheckBox('tblScreens',7,this)\" /></td>");
             scrlist.Append("<td align='center'>All<br/><input type='checkbox' id='chkHA' onclick=\"OnClickFullControl(this)\" /></td>");
             scrlist.Append("</tr>");
             int i;

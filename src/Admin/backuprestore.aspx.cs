@@ -76,7 +76,7 @@ public class Admin_backuprestore : System.Web.UI.Page
                 }
                 else if (BackType == "L")
                 {
-                    StrPath = StrPath + ".tar";
+                    StrPath = StrPath.Substring(0, i + 1) + "CollegeDB_" + dwefratetd + ".tar";
                     retval[0] = objAdmin.LibraryDataBackUp(StrPath);
                     dbName = "CollegeDB";
                 }

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class ChangePasswordTests
+{
+    const string Page = "Admin_changepassword";
+
+    static Site NewUser(string code)
+    {
+        Site.Sql("delete from tblUsers where UserCode = '" + code + "'; insert into tblUsers values ('" + code + "', '"
+            + General.EncryptFromBase64String("old1", "KEY_PH_2") + "', 2)");
+        return Site.LoggedIn(code, "old1");
+    }
+
+    [Fact]
+    public void ChangesPasswordSignsOutAndTakesTheNewOne()
+    {
+        Site site = NewUser("cp_user1");
+        Assert.Contains("OnChangePasswordClick", site.Get("/Admin/changepassword.aspx"));
+        Assert.Equal("", site.Call(Page, "ChangePassword", new { OldPassword = "old1", NewPassword = "new2", CType = "" }));
+        Assert.Contains("txtPassword", site.Get("/Admin/changepassword.aspx"));
+        Assert.Contains("txtPassword", new Site().Post("/Login.aspx", "/Login.aspx", new Dictionary<string, string> {
+            { "txtUserCode", "cp_user1" }, { "txtPassword", "old1" }, { "btnLogin", "Login" } }));
+        Site.LoggedIn("cp_user1", "new2");
+    }
+
+    [Fact]
+    public void WrongOldPasswordIsRefused()
+    {
+        Site site = NewUser("cp_user2");
+        Assert.Equal("Old password is wrong", site.Call(Page, "ChangePassword", new { OldPassword = "nope", NewPassword = "new2", CType = "E" }));
+        Site.LoggedIn("cp_user2", "old1");
+    }
+
+    [Fact]
+    public void SignedInWithoutSessionGetsSE()
+    {
+        NewUser("cp_user3");
+        CookieContainer cookies = new CookieContainer();
+        HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = cookies }) { BaseAddress = new Uri(Site.Root) };
+        var fields = new Dictionary<string, string> { { "txtUserCode", "cp_user3" }, { "txtPassword", "old1" }, { "btnLogin", "Login" } };
+        foreach (Match m in Regex.Matches(http.GetStringAsync("/Login.aspx").Result, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields)).Result.EnsureSuccessStatusCode();
+        cookies.GetCookies(new Uri(Site.Root))["ASP.NET_SessionId"].Expired = true;
+        string body = http.PostAsync("/ajax/" + Page + ".ashx?_method=ChangePassword",
+            new StringContent("{\"OldPassword\":\"old1\",\"NewPassword\":\"x\",\"CType\":\"E\"}")).Result.Content.ReadAsStringAsync().Result;
+        Assert.Contains("\"value\":\"SE\"", body);
+    }
+}
