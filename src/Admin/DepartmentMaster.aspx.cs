@@ -11,6 +11,7 @@ using System.Data;
 public partial class Admin_DepartmentMaster : System.Web.UI.Page
 {
     CAPAdminDAL dal = new CAPAdminDAL();
+    protected DropDownList ddldesignation;
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Admin_DepartmentMaster));

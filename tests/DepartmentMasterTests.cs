@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class DepartmentMasterTests
+{
+    const string Page = "Admin_DepartmentMaster";
+
+    [Fact]
+    public void ListsAddsEditsAndDeletesDepartments()
+    {
+        Site site = Site.LoggedIn();
+        Assert.Contains(">Associate Professor</option>", site.Get("/Admin/DepartmentMaster.aspx"));
+        Assert.Equal("", site.Call(Page, "saveDepartment", new { mode = "I", deptid = 0, deptCode = " T3M ", deptName = "T3 Mechanical", designationid = 0, hod = 2 }));
+        string id = Site.Sql("select DepartmentId from tblDepartments where DepartmentCode = 'T3M'").ToString();
+        string list = (string)site.Call(Page, "AllDepartments", new { AllowEdit = true, AllowDelete = true });
+        Assert.Contains("<tr align='left' name='2'><td style='display:none'>" + id + "</td><td>T3M</td><td align='left'>T3 Mechanical</td><td align='left'>S. Devi</td>", list);
+
+        string hods = (string)site.Call(Page, "LoadEmployees", new { arrdeptid = new[] { 1, 2 }, arrdeptname = new[] { "Computer Science", "Electronics" } });
+        Assert.Contains("<optgroup label='Computer Science'><option value='1'>R. Rao(Professor)</option>", hods);
+        Assert.Contains("<option value='3'>K. Kumar(Associate Professor)</option>", hods);
+
+        Assert.Equal("", site.Call(Page, "saveDepartment", new { mode = "U", deptid = int.Parse(id), deptCode = "T3ME", deptName = "T3 Mechanical Engg", designationid = 0, hod = 0 }));
+        Assert.Contains("<td>T3ME</td><td align='left'>T3 Mechanical Engg</td><td align='left'></td>", (string)site.Call(Page, "AllDepartments", new { AllowEdit = true, AllowDelete = true }));
+
+        Assert.Equal("", site.Call(Page, "delDept", new { deptid = int.Parse(id) }));
+        Assert.DoesNotContain("T3ME", (string)site.Call(Page, "AllDepartments", new { AllowEdit = true, AllowDelete = true }));
+    }
+
+    [Fact]
+    public void DuplicateAndInUseDepartmentsAreRefused()
+    {
+        Site site = Site.LoggedIn();
+        Assert.NotEqual("", site.Call(Page, "saveDepartment", new { mode = "I", deptid = 0, deptCode = "CSE", deptName = "T3 Other", designationid = 0, hod = 0 }));
+        Assert.Equal("The department has branches or employees", site.Call(Page, "delDept", new { deptid = 2 }));
+    }
+
+    [Fact]
+    public void SavingWithoutASessionSaysSE()
+    {
+        var http = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false }) { BaseAddress = new System.Uri(Site.Root) };
+        var fields = new Dictionary<string, string> { { "txtUserCode", "admin" }, { "txtPassword", "admin" }, { "btnLogin", "Login" } };
+        foreach (Match m in Regex.Matches(http.GetStringAsync("/Login.aspx").Result, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            fields[m.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(m.Groups[2].Value);
+        var login = http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields)).Result;
+        var req = new HttpRequestMessage(HttpMethod.Post, "/ajax/" + Page + ".ashx?_method=saveDepartment")
+        {
+            Content = new StringContent("{\"mode\":\"I\",\"deptid\":0,\"deptCode\":\"T3SE\",\"deptName\":\"T3 No Session\",\"designationid\":0,\"hod\":0}", Encoding.UTF8, "application/json")
+        };
+        req.Headers.Add("Cookie", login.Headers.GetValues("Set-Cookie").First(c => c.StartsWith(".CAPAUTH")).Split(';')[0]);
+        Assert.Contains("\"value\":\"SE\"", http.SendAsync(req).Result.Content.ReadAsStringAsync().Result);
+        Assert.Equal("0", Site.Sql("select count(*) from tblDepartments where DepartmentCode = 'T3SE'").ToString());
+    }
+}
