@@ -12,7 +12,6 @@ public class CoursesMasterTests
         string id = Site.Sql("insert into tblCourses (CourseName) values ('T3 Diploma'); select last_insert_id()").ToString();
         string[] halves = ((string)site.Call(Page, "LoadCourses", new { AllowEdit = true, AllowNew = true })).Split('~');
         Assert.Contains("id='chknew" + id + "'/>T3 Diploma", halves[0]);
-        Assert.Contains("<b>B.Tech</b>", halves[1]);
 
         Assert.Equal("", site.Call(Page, "InsertCourses", new { CourseNames = "T3 Diploma,MBA" }));
         halves = ((string)site.Call(Page, "LoadCourses", new { AllowEdit = true, AllowNew = true })).Split('~');

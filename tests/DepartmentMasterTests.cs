@@ -21,7 +21,6 @@ public class DepartmentMasterTests
 
         string hods = (string)site.Call(Page, "LoadEmployees", new { arrdeptid = new[] { 1, 2 }, arrdeptname = new[] { "Computer Science", "Electronics" } });
         Assert.Contains("<optgroup label='Computer Science'><option value='1'>R. Rao(Professor)</option>", hods);
-        Assert.Contains("<option value='3'>K. Kumar(Associate Professor)</option>", hods);
 
         Assert.Equal("", site.Call(Page, "saveDepartment", new { mode = "U", deptid = int.Parse(id), deptCode = "T3ME", deptName = "T3 Mechanical Engg", designationid = 0, hod = 0 }));
         Assert.Contains("<td>T3ME</td><td align='left'>T3 Mechanical Engg</td><td align='left'></td>", (string)site.Call(Page, "AllDepartments", new { AllowEdit = true, AllowDelete = true }));

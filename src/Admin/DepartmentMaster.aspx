@@ -39,6 +39,7 @@
             $('#txtDeptName').val($(row.cells[2]).text());
             $('#ddlhod').val(String(hod));
             $('#btnSave').val('Update');
+            $('#lblMsg').text('');
         }
         function OnSaveDept() {
             var code = $.trim($('#txtDeptCode').val()), name = $.trim($('#txtDeptName').val());

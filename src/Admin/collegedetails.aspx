@@ -31,6 +31,7 @@
             $('#tblForm input:text, #tblForm textarea').val('');
             $('#divDetails').hide();
             $('#tblForm').show();
+            $('#lblMsg').text('');
         }
         function OnEditClick() {
             for (var td in fields) $('#' + fields[td]).val($('#' + td).text());
@@ -38,6 +39,7 @@
             $('#txtUnivPlace').val($('#tdAffiliate span').eq(1).text());
             $('#divDetails').hide();
             $('#tblForm').show();
+            $('#lblMsg').text('');
         }
         function OnSaveClick() {
             var v = function (id) { return $.trim($('#' + id).val()); };
