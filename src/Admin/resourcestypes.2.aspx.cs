@@ -6,8 +6,4 @@ using System.Web.UI.WebControls;
 
 public partial class Admin_resourcestypes : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-
-    }
 }

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
+using Xunit;
+
+public class AcademicCalendarTests
+{
+    const string Page = "Admin_rptacademiccalender";
+
+    [Fact]
+    public void ShowsTheChosenOrLatestAcademicYearOfACourse()
+    {
+        object sem = Site.Sql("insert into tblSemesters (CourseId, YearId, SemesterName) values (4, 9, 'MCA I-I'); select last_insert_id()");
+        Site.Sql("insert into tblAcademicCalender (CourseId, SemesterId, Batch, AcademicYear, InstructionDescription, StartDate, EndDate) values "
+            + "(4, " + sem + ", 2039, 2039, 'mca old year', '2039-08-01', '2039-08-02'), (4, " + sem + ", 2040, 2040, 'mca exams', '2040-11-02', '2040-11-09'), "
+            + "(4, " + sem + ", 2040, 2040, 'mca classes', '2040-08-03', '2040-08-03')");
+        Site site = Site.LoggedIn();
+        Assert.Contains("ddlAcademicYear", site.Get("/Admin/rptacademiccalender.aspx"));
+        string report = (string)site.Call(Page, "ShowAcademicCalenderReport", new { academicyear = 0, courseid = 4, arrcourseid = new[] { 4 }, arrcoursename = new[] { "MCA" } });
+        Assert.Contains("PRESENT ACADEMIC CALENDER", report);
+        Assert.Matches("<b>MCA I-I</b>.*<td class='cellBorder' align='center'>1</td><td class='cellBorder' align='left'>mca classes</td><td class='cellBorder' align='center'>03/08/2040 </td>.*mca exams", report);
+        Assert.DoesNotContain("mca old year", report);
+        report = (string)site.Call(Page, "ShowAcademicCalenderReport", new { academicyear = 2039, courseid = 4, arrcourseid = new[] { 4 }, arrcoursename = new[] { "MCA" } });
+        Assert.Contains("AY-2039", report);
+        Assert.Contains("mca old year", report);
+        Assert.DoesNotContain("mca exams", report);
+        Assert.Contains("No data found", (string)site.Call(Page, "ShowAcademicCalenderReport", new { academicyear = 1990, courseid = 4, arrcourseid = new[] { 4 }, arrcoursename = new[] { "MCA" } }));
+    }
+
+    [Fact]
+    public void LoggedInWithoutASessionGivesSE()
+    {
+        var jar = new CookieContainer();
+        var http = new HttpClient(new HttpClientHandler { CookieContainer = jar }) { BaseAddress = new Uri(Site.Root) };
+        var fields = Regex.Matches(http.GetStringAsync("/Login.aspx").Result, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+            .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        fields["txtUserCode"] = "admin"; fields["txtPassword"] = "admin"; fields["btnLogin"] = "Login";
+        http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields)).Wait();
+        jar.GetCookies(new Uri(Site.Root))["ASP.NET_SessionId"].Expired = true;
+        string body = http.PostAsync("/ajax/" + Page + ".ashx?_method=ShowAcademicCalenderReport", new StringContent("{\"academicyear\":0,\"courseid\":1,\"arrcourseid\":[1]}")).Result.Content.ReadAsStringAsync().Result;
+        Assert.Equal("SE", new JavaScriptSerializer().Deserialize<System.Collections.Generic.Dictionary<string, object>>(body)["value"]);
+    }
+}
