@@ -31,16 +31,17 @@ public class AcademicCalendarTests
     }
 
     [Fact]
-    public void LoggedInWithoutASessionGivesSE()
+    public async System.Threading.Tasks.Task LoggedInWithoutASessionGivesSE()
     {
         var jar = new CookieContainer();
         var http = new HttpClient(new HttpClientHandler { CookieContainer = jar }) { BaseAddress = new Uri(Site.Root) };
-        var fields = Regex.Matches(http.GetStringAsync("/Login.aspx").Result, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+        var fields = Regex.Matches(await http.GetStringAsync("/Login.aspx"), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
             .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
         fields["txtUserCode"] = "admin"; fields["txtPassword"] = "admin"; fields["btnLogin"] = "Login";
-        http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields)).Wait();
+        await http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields));
         jar.GetCookies(new Uri(Site.Root))["ASP.NET_SessionId"].Expired = true;
-        string body = http.PostAsync("/ajax/" + Page + ".ashx?_method=ShowAcademicCalenderReport", new StringContent("{\"academicyear\":0,\"courseid\":1,\"arrcourseid\":[1]}")).Result.Content.ReadAsStringAsync().Result;
+        var res = await http.PostAsync("/ajax/" + Page + ".ashx?_method=ShowAcademicCalenderReport", new StringContent("{\"academicyear\":0,\"courseid\":1,\"arrcourseid\":[1]}"));
+        string body = await res.Content.ReadAsStringAsync();
         Assert.Equal("SE", new JavaScriptSerializer().Deserialize<System.Collections.Generic.Dictionary<string, object>>(body)["value"]);
     }
 }
