@@ -3,7 +3,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
    <script type="text/javascript" src="//www.google.com/jsapi"></script>
     <h1 class="rtTitle">Manage Certificates</h1>
-    <div><asp:LinkButton ID="linkAdd" runat="server" OnClick="linkAdd_Click" meta:resourcekey="linkAddResource1">
+    <div><asp:LinkButton ID="linkAdd" runat="server" OnClick="linkAdd_Click">
        <img src="/Images/addNew.gif" runat="server" alt="Add New" border="0" id="addNewImg" /></asp:LinkButton>
      </div>
     <asp:DataGrid ID="dgCerts" runat="server"
@@ -15,32 +15,32 @@
                ShowFooter="True">
        <HeaderStyle CssClass="th" />
        <Columns>
-          <asp:TemplateColumn HeaderText="Preview" meta:resourcekey="TemplateColumnResource1">
+          <asp:TemplateColumn HeaderText="Preview">
              <ItemTemplate>
-                <asp:HyperLink ID="linkEdit" runat="server" meta:resourcekey="linkEditResource1">VIEW</asp:HyperLink>
+                <asp:HyperLink ID="linkEdit" runat="server">VIEW</asp:HyperLink>
              </ItemTemplate>
              <FooterTemplate>
              </FooterTemplate>
           </asp:TemplateColumn>
-          <asp:TemplateColumn HeaderText="Certificate ID/Name" meta:resourcekey="TemplateColumnResource2">
+          <asp:TemplateColumn HeaderText="Certificate ID/Name">
              <ItemTemplate>
                 <asp:HyperLink runat="server" ID="linkCertID" Text='<%# DataBinder.Eval(Container.DataItem, "CourseCert") %>'
                               NavigateUrl='<%# "new_coursecertificate.aspx?CertUID=" + DataBinder.Eval(Container.DataItem, "CertUID") %>'
-                              meta:resourcekey="linkCertIDResource1"></asp:HyperLink>
+                             ></asp:HyperLink>
              </ItemTemplate>
              <FooterTemplate>
              </FooterTemplate>
           </asp:TemplateColumn>
-          <asp:BoundColumn Visible="False" DataField="CertUID" meta:resourcekey="BoundColumnResource1"></asp:BoundColumn>
-          <asp:TemplateColumn HeaderText="Area" meta:resourcekey="TemplateColumnResource3">
+          <asp:BoundColumn Visible="False" DataField="CertUID"></asp:BoundColumn>
+          <asp:TemplateColumn HeaderText="Area">
              <ItemTemplate>
                  <%# CertificateBLL.GetScopesForCertificate(Convert.ToInt64(DataBinder.Eval(Container.DataItem, "CertUID"))) %>
              </ItemTemplate>
           </asp:TemplateColumn>
-          <asp:TemplateColumn meta:resourcekey="TemplateColumnResource4">
+          <asp:TemplateColumn>
              <ItemTemplate>
                 <asp:LinkButton id="linkDelete" Text="Delete" CommandName="delete" runat="server"
-                      CommandArgument='<%# DataBinder.Eval(Container.DataItem, "CertUID") %>' meta:resourcekey="linkDeleteResource1">
+                      CommandArgument='<%# DataBinder.Eval(Container.DataItem, "CertUID") %>'>
                 </asp:LinkButton>
              </ItemTemplate>
           </asp:TemplateColumn>

@@ -10,10 +10,9 @@ using System.Data.OleDb;
 using NsCAPDAL;
 using System.Web.SessionState;
 
-public class Admin_coursecertificates : System.Web.UI.Page
+public partial class Admin_coursecertificates : BasePage
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-    }
-
+    protected DataGrid dgCerts;
+    protected LinkButton linkAdd;
+    protected HtmlImage addNewImg;
 }
