@@ -11,6 +11,7 @@ using System.Text;
 public partial class FeeDueDates : System.Web.UI.Page
 {
     NsCAPDAL.CAPAdminDAL dalAdmin;
+    protected DropDownList ddlCourse;
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using NsCAPDAL;
 using System.Data;
 
-public class FeeMaster : System.Web.UI.Page
+public partial class FeeMaster : System.Web.UI.Page
 {
     CAPAdminDAL objAdmin = new CAPAdminDAL();
     DataTable dt;

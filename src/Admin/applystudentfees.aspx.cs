@@ -9,6 +9,8 @@ using System.Web.UI.WebControls;
 public partial class Admin_applystudentfees : System.Web.UI.Page
 {
     NsCAPDAL.CAPAdminDAL objAdmin;
+    protected DropDownList ddlCourse;
+    protected DropDownList ddlBatch;
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,0 +1,50 @@
+using System.Collections;
+using System.Collections.Generic;
+using Xunit;
+
+public class FeeMasterTests
+{
+    const string Page = "FeeMaster";
+
+    static object Fee(int id, int batch, double amount, string payble = "S", double ramount = 0)
+    {
+        return new { feetypeid = id, crseid = 2, amount, fineperday = 5.0, YearId = 0, SeatTypeId = 0, Paybleby = payble, RevenueId = 3, admissionType = "A", batch, ramount };
+    }
+
+    static string Show(Site site, int batch, int seat = 0, string admn = "A")
+    {
+        return (string)site.Call(Page, "ShowFeeMasterDetails", new { CourseId = 2, batch, AllowEdit = true, AllowDelete = true, yearId = 5, SeatTypeId = seat, admnType = admn });
+    }
+
+    [Fact]
+    public void ListsAddsEditsAndDeletesFeeTypesOfABatch()
+    {
+        Site site = Site.LoggedIn();
+        string page = site.Get("/Admin/FeeMaster.aspx");
+        Assert.Contains("FeeTypesOnLoad()", page);
+        Assert.Contains("Bus Fee", page);
+        var years = (Dictionary<string, object>)site.Call(Page, "getYears", new { CourseId = 2 });
+        Assert.Equal(2, ((ArrayList)years["Rows"]).Count);
+        Assert.Contains("II Year", (string)site.Call(Page, "LoadYears", new { courseId = 2 }));
+
+        Assert.Equal("", site.Call(Page, "SaveFee", Fee(0, 1991, 1200)));
+        string list = Show(site, 1991);
+        Assert.Contains(">Bus Fee</td><td align='right'>1200.00</td><td align='right'>5.00</td><td align='right'>Self</td>", list);
+        Assert.Contains("<td align='left'>All</td><td align='left'>All</td>", list);
+        string id = Site.Sql("select FeeTypeId from tblFeeTypes where CourseId = 2 and Batch = 1991").ToString();
+
+        Assert.Equal("", site.Call(Page, "SaveFee", Fee(int.Parse(id), 1991, 1500, "G", 1000)));
+        Assert.Contains("1500.00</td><td align='right'>5.00</td><td align='right'>Govt</td><td align='right'>1000.00", Show(site, 1991, 1, "D"));
+
+        Assert.Equal("", site.Call(Page, "DeleteFee", new { feeTypeId = int.Parse(id) }));
+        Assert.DoesNotContain("Bus Fee", Show(site, 1991));
+    }
+
+    [Fact]
+    public void SameFeeTwiceForABatchIsRefused()
+    {
+        Site site = Site.LoggedIn();
+        Assert.Equal("", site.Call(Page, "SaveFee", Fee(0, 1992, 800)));
+        Assert.Contains("Duplicate", (string)site.Call(Page, "SaveFee", Fee(0, 1992, 900)));
+    }
+}
