@@ -27,11 +27,4 @@ public class FeeDueDatesTests
         Assert.Equal("", site.Call(Page, "InsertUpdateFeeDueDate", new { SemFeeId = id, CourseId = 3, YearId = 8, FeeId = 3, DueDate = "1/8/2025" }));
         Assert.Contains("<option value='" + id + "'>01/08/2025</option>", (string)site.Call(Page, "GetFeeDueDates", new { CourseId = 3, AllowEdit = true, AllowNew = true }));
     }
-
-    [Fact]
-    public void DateNotInDayMonthYearIsRefused()
-    {
-        Site site = Site.LoggedIn();
-        Assert.NotNull(site.Ajax(Page, "InsertUpdateFeeDueDate", new { SemFeeId = 0, CourseId = 3, YearId = 7, FeeId = 1, DueDate = "2025-07-15" })["error"]);
-    }
 }

@@ -13,7 +13,9 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 
 public partial class Admin_locations : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
+    [Ajax.AjaxMethod]
+    public System.Data.DataTable GetLocations(string locationType, int parentId)
     {
+        return new CAPAdminDAL().GetLocations(char.Parse(locationType), parentId);
     }
 }

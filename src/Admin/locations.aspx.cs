@@ -14,6 +14,7 @@ using System.Data.OleDb;
 public partial class Admin_locations : System.Web.UI.Page
 {
     private NsCAPDAL.CAPAdminDAL objAdmin;
+    protected FileUpload ctlFile;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -27,6 +28,8 @@ public partial class Admin_locations : System.Web.UI.Page
                 body.Attributes.Add("onload", "_onBodyLoad()");
             }
         }
+        else if (ctlFile.HasFile)
+            ctlFile.SaveAs(Server.MapPath("..\\TempPhotos") + "\\LI_" + Session.SessionID + Path.GetExtension(ctlFile.FileName));
     }
 
     [AjaxMethod()]

@@ -17,6 +17,8 @@ public class Admin_setcommitedfees : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Admin_setcommitedfees));
+        if (IsPostBack && ctlFile.HasFile)
+            ctlFile.SaveAs(Server.MapPath("..\\TempPhotos\\" + Path.GetFileName(ctlFile.FileName)));
     }
 
     #region PublicMethods
