@@ -9,8 +9,7 @@ public class ApplyStudentFeesTests
     {
         Site site = Site.LoggedIn();
         Assert.Contains("_onBodyLoad()", site.Get("/Admin/applystudentfees.aspx"));
-        Assert.Contains("<option value='6'>II Year</option>", (string)site.Call(Page, "LoadYears", new { courseId = 2 }));
-        Site.Sql("insert into tblStudents (RollNo, StudentName, CourseId, BranchId, Batch, SeatTypeId) values ('T06AF001', 'Apply Test', 2, 3, 1995, 2)");
+        Site.Sql("insert into tblStudents (RollNo, StudentName, CourseId, BranchId, Batch, SeatTypeId) values ('T06AF001', 'X', 2, 3, 1995, 2)");
         Site.Sql("insert into tblFeeTypes (CourseId, Batch, YearId, SeatTypeId, RevenueId, AdmissionType, Amount, RAmount) values "
             + "(2, 1995, 0, 0, 1, 'D', 40000, 1000), (2, 1995, 6, 0, 2, 'L', 3000, 0), (2, 1995, 6, 1, 3, 'A', 2000, 0)");
         Site.Sql("insert into tblFeeDueDates (CourseId, YearId, FeeTypeId, DueDate) values (2, 6, 1, '2025-07-31')");

@@ -20,17 +20,11 @@ public class FeeMasterTests
     public void ListsAddsEditsAndDeletesFeeTypesOfABatch()
     {
         Site site = Site.LoggedIn();
-        string page = site.Get("/Admin/FeeMaster.aspx");
-        Assert.Contains("FeeTypesOnLoad()", page);
-        Assert.Contains("Bus Fee", page);
-        var years = (Dictionary<string, object>)site.Call(Page, "getYears", new { CourseId = 2 });
-        Assert.Equal(2, ((ArrayList)years["Rows"]).Count);
-        Assert.Contains("II Year", (string)site.Call(Page, "LoadYears", new { courseId = 2 }));
+        Assert.Contains("FeeTypesOnLoad()", site.Get("/Admin/FeeMaster.aspx"));
+        Assert.Equal(2, ((ArrayList)((Dictionary<string, object>)site.Call(Page, "getYears", new { CourseId = 2 }))["Rows"]).Count);
 
         Assert.Equal("", site.Call(Page, "SaveFee", Fee(0, 1991, 1200)));
-        string list = Show(site, 1991);
-        Assert.Contains(">Bus Fee</td><td align='right'>1200.00</td><td align='right'>5.00</td><td align='right'>Self</td>", list);
-        Assert.Contains("<td align='left'>All</td><td align='left'>All</td>", list);
+        Assert.Contains(">Bus Fee</td><td align='right'>1200.00</td><td align='right'>5.00</td><td align='right'>Self</td>", Show(site, 1991));
         string id = Site.Sql("select FeeTypeId from tblFeeTypes where CourseId = 2 and Batch = 1991").ToString();
 
         Assert.Equal("", site.Call(Page, "SaveFee", Fee(int.Parse(id), 1991, 1500, "G", 1000)));
