@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using MySqlConnector;
 
 namespace NsCAPDAL
 {
@@ -77,26 +76,26 @@ namespace NsCAPDAL
         // The rows of dtMarks replace the course's marks for the regulation.
         public string SaveRegulationMaxMarks(int courseId, string regulation, DataTable dtMarks)
         {
-            return AcademicTransaction((con, tr) =>
+            return DataAccess.Transaction((con, tr) =>
             {
-                AcademicRun(con, tr, "delete from tblRegulationMaxMarks where CourseId = @course and Regulation = @reg", "@course", courseId, "@reg", regulation);
+                DataAccess.Command(con, tr, "delete from tblRegulationMaxMarks where CourseId = @course and Regulation = @reg", "@course", courseId, "@reg", regulation).ExecuteNonQuery();
                 foreach (DataRow dr in dtMarks.Rows)
-                    AcademicRun(con, tr, "insert into tblRegulationMaxMarks (CourseId, Regulation, SubjectType, IntMarks, ExtMarks, ExternalPass, TotalPassMarks) "
+                    DataAccess.Command(con, tr, "insert into tblRegulationMaxMarks (CourseId, Regulation, SubjectType, IntMarks, ExtMarks, ExternalPass, TotalPassMarks) "
                         + "values (@course, @reg, @type, @int, @ext, @extPass, @totalPass)", "@course", courseId, "@reg", regulation,
-                        "@type", dr["SubjectType"].ToString(), "@int", dr["IntMarks"], "@ext", dr["ExtMarks"], "@extPass", dr["ExternalPass"], "@totalPass", dr["TotalPassMarks"]);
+                        "@type", dr["SubjectType"].ToString(), "@int", dr["IntMarks"], "@ext", dr["ExtMarks"], "@extPass", dr["ExternalPass"], "@totalPass", dr["TotalPassMarks"]).ExecuteNonQuery();
             });
         }
 
         // yearIds "1,2": the periods in dtPeriods replace those of these years for the branch.
         public string InsertPeriods(int courseId, string yearIds, DataTable dtPeriods, int noOfPeriods, int branchId)
         {
-            return AcademicTransaction((con, tr) =>
+            return DataAccess.Transaction((con, tr) =>
             {
-                AcademicRun(con, tr, "delete from tblPeriods where CourseID = @course and BranchId = @branch and find_in_set(YearID, @years)",
-                    "@course", courseId, "@branch", branchId, "@years", yearIds);
+                DataAccess.Command(con, tr, "delete from tblPeriods where CourseID = @course and BranchId = @branch and find_in_set(YearID, @years)",
+                    "@course", courseId, "@branch", branchId, "@years", yearIds).ExecuteNonQuery();
                 foreach (DataRow dr in dtPeriods.Rows)
-                    AcademicRun(con, tr, "insert into tblPeriods (CourseID, YearID, BranchId, Period, StartTime, EndTime, NoOfPeriods) values (@course, @year, @branch, @period, @start, @end, @no)",
-                        "@course", courseId, "@year", dr["YearID"], "@branch", branchId, "@period", dr["Period"], "@start", dr["StartTime"], "@end", dr["EndTime"], "@no", noOfPeriods);
+                    DataAccess.Command(con, tr, "insert into tblPeriods (CourseID, YearID, BranchId, Period, StartTime, EndTime, NoOfPeriods) values (@course, @year, @branch, @period, @start, @end, @no)",
+                        "@course", courseId, "@year", dr["YearID"], "@branch", branchId, "@period", dr["Period"], "@start", dr["StartTime"], "@end", dr["EndTime"], "@no", noOfPeriods).ExecuteNonQuery();
             });
         }
 
@@ -128,29 +127,5 @@ namespace NsCAPDAL
             return DataAccess.Execute(sqlDelete);
         }
 
-        static void AcademicRun(MySqlConnection con, MySqlTransaction tr, string sql, params object[] args)
-        {
-            MySqlCommand cmd = DataAccess.Command(con, sql, args);
-            cmd.Transaction = tr;
-            cmd.ExecuteNonQuery();
-        }
-
-        static string AcademicTransaction(Action<MySqlConnection, MySqlTransaction> work)
-        {
-            try
-            {
-                using (MySqlConnection con = DataAccess.Open())
-                using (MySqlTransaction tr = con.BeginTransaction())
-                {
-                    work(con, tr);
-                    tr.Commit();
-                    return string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
-        }
     }
 }

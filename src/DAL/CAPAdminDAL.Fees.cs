@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using MySqlConnector;
 
 namespace NsCAPDAL
 {
@@ -82,11 +81,11 @@ namespace NsCAPDAL
         // The fines of the fee types in feeIds ("1,2,0") become the rows of dtFines (FeeTypeId, DueDays, FineAmount).
         public string InsertUpdateFeeFines(DataTable dtFines, string feeIds)
         {
-            return FeesTransaction((con, tr) =>
+            return DataAccess.Transaction((con, tr) =>
             {
-                FeesCommand(con, tr, "delete from tblFeeFines where find_in_set(FeeTypeId, @ids)", "@ids", feeIds).ExecuteNonQuery();
+                DataAccess.Command(con, tr, "delete from tblFeeFines where find_in_set(FeeTypeId, @ids)", "@ids", feeIds).ExecuteNonQuery();
                 foreach (DataRow dr in dtFines.Rows)
-                    FeesCommand(con, tr, "insert into tblFeeFines (FeeTypeId, DueDays, FineAmount) values (@fee, @days, @fine)",
+                    DataAccess.Command(con, tr, "insert into tblFeeFines (FeeTypeId, DueDays, FineAmount) values (@fee, @days, @fine)",
                         "@fee", dr["FeeTypeId"], "@days", dr["DueDays"], "@fine", dr["FineAmount"]).ExecuteNonQuery();
             });
         }
@@ -118,10 +117,10 @@ namespace NsCAPDAL
         // it applies to (seat type; admission type: D direct, L lateral, A all).
         public string ApplyStudentsFees(int courseId, int yearId, int batch, DataTable dtFees, string feeIds, int acadamicYear)
         {
-            return FeesTransaction((con, tr) =>
+            return DataAccess.Transaction((con, tr) =>
             {
                 foreach (DataRow dr in dtFees.Rows)
-                    FeesCommand(con, tr, "insert into tblStudentFees (StudentId, YearId, RevenueId, FeeTypeId, Amount, ActualAmount, RAmount, AcadamicYear, DueDate) "
+                    DataAccess.Command(con, tr, "insert into tblStudentFees (StudentId, YearId, RevenueId, FeeTypeId, Amount, ActualAmount, RAmount, AcadamicYear, DueDate) "
                         + "select s.StudentId, @year, f.RevenueId, f.FeeTypeId, f.Amount, f.Amount, f.RAmount, @acyear, @due from tblFeeTypes f "
                         + "join tblStudents s on s.CourseId = f.CourseId and s.Batch = f.Batch and f.SeatTypeId in (0, s.SeatTypeId) "
                         + "and (f.AdmissionType = 'A' or (f.AdmissionType = 'L') = (s.AdmissionType = 'L')) "
@@ -132,30 +131,5 @@ namespace NsCAPDAL
             });
         }
 
-        static MySqlCommand FeesCommand(MySqlConnection con, MySqlTransaction tr, string sql, params object[] args)
-        {
-            MySqlCommand cmd = DataAccess.Command(con, sql, args);
-            cmd.Transaction = tr;
-            return cmd;
-        }
-
-        // Runs work in one transaction: "" on success, the error text otherwise.
-        static string FeesTransaction(Action<MySqlConnection, MySqlTransaction> work)
-        {
-            try
-            {
-                using (MySqlConnection con = DataAccess.Open())
-                using (MySqlTransaction tr = con.BeginTransaction())
-                {
-                    work(con, tr);
-                    tr.Commit();
-                }
-                return string.Empty;
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
-        }
     }
 }

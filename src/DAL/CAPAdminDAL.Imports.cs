@@ -30,10 +30,10 @@ namespace NsCAPDAL
         // All rows of dtLoc (LocationName, LocationType, ParentId) or none.
         public string ImportLocations(DataTable dtLoc)
         {
-            return FeesTransaction((con, tr) =>
+            return DataAccess.Transaction((con, tr) =>
             {
                 foreach (DataRow dr in dtLoc.Rows)
-                    FeesCommand(con, tr, "insert into tblLocations (LocationName, LocationType, ParentId) values (@name, @type, ifnull(@parent, 0))",
+                    DataAccess.Command(con, tr, "insert into tblLocations (LocationName, LocationType, ParentId) values (@name, @type, ifnull(@parent, 0))",
                         "@name", dr["LocationName"], "@type", dr["LocationType"].ToString(), "@parent", dr["ParentId"]).ExecuteNonQuery();
             });
         }
@@ -58,17 +58,17 @@ namespace NsCAPDAL
         // revenueid, amount) the advances paid.
         public string ImportCommittedFees(DataTable dtFees, DataTable dtAdvance)
         {
-            return FeesTransaction((con, tr) =>
+            return DataAccess.Transaction((con, tr) =>
             {
                 foreach (DataRow dr in dtFees.Rows)
-                    FeesCommand(con, tr, "insert into tblStudentFees (StudentId, YearId, RevenueId, Amount, ActualAmount, RAmount, AcadamicYear) "
+                    DataAccess.Command(con, tr, "insert into tblStudentFees (StudentId, YearId, RevenueId, Amount, ActualAmount, RAmount, AcadamicYear) "
                         + "values (@student, @year, @rev, @amount, @actual, ifnull(@ramount, 0), @acyear) on duplicate key update Amount = values(Amount), "
                         + "ActualAmount = values(ActualAmount), RAmount = values(RAmount), AcadamicYear = ifnull(values(AcadamicYear), AcadamicYear)",
                         "@student", dr["studentid"], "@year", dr["yearid"], "@rev", dr["revenueid"], "@amount", dr["amount"],
                         "@actual", dr["actualamount"], "@ramount", dr["ramount"], "@acyear", dr["acadamicyear"]).ExecuteNonQuery();
                 if (dtAdvance != null)
                     foreach (DataRow dr in dtAdvance.Rows)
-                        FeesCommand(con, tr, "insert into tblAdvanceFees (StudentId, InYearId, RevenueId, Amount) values (@student, @year, @rev, @amount) "
+                        DataAccess.Command(con, tr, "insert into tblAdvanceFees (StudentId, InYearId, RevenueId, Amount) values (@student, @year, @rev, @amount) "
                             + "on duplicate key update Amount = values(Amount)",
                             "@student", dr["studentid"], "@year", dr["inyearid"], "@rev", dr["revenueid"], "@amount", dr["amount"]).ExecuteNonQuery();
             });

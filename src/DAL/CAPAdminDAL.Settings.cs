@@ -49,36 +49,16 @@ namespace NsCAPDAL
         // Replaces the level's permissions in the module with the given rows; levelId 0 adds the level first.
         public string InsertUserLevelsAndPermissions(int levelId, string levelName, int moduleId, DataTable permissions)
         {
-            try
+            return DataAccess.Transaction((con, tran) =>
             {
-                using (MySqlConnection con = DataAccess.Open())
-                using (MySqlTransaction tran = con.BeginTransaction())
-                {
-                    if (levelId == 0)
-                    {
-                        MySqlCommand add = DataAccess.Command(con, "insert into tblUserLevels (LevelName) values (@name); select last_insert_id()", new object[] { "@name", levelName });
-                        add.Transaction = tran;
-                        levelId = Convert.ToInt32(add.ExecuteScalar());
-                    }
-                    MySqlCommand del = DataAccess.Command(con, "delete from tblLevelPermissions where LevelId = @level and ModuleId = @module", new object[] { "@level", levelId, "@module", moduleId });
-                    del.Transaction = tran;
-                    del.ExecuteNonQuery();
-                    foreach (DataRow r in permissions.Rows)
-                    {
-                        MySqlCommand ins = DataAccess.Command(con, "insert into tblLevelPermissions values (@level, @module, @screen, @r, @n, @e, @d, @p, @a, @s)",
-                            new object[] { "@level", levelId, "@module", moduleId, "@screen", r["ScreenID"], "@r", r["AllowRead"], "@n", r["AllowNew"],
-                                "@e", r["AllowEdit"], "@d", r["AllowDelete"], "@p", r["AllowPrint"], "@a", r["AllowAll"], "@s", r["ShowAllDeptData"] });
-                        ins.Transaction = tran;
-                        ins.ExecuteNonQuery();
-                    }
-                    tran.Commit();
-                }
-                return string.Empty;
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
+                if (levelId == 0)
+                    levelId = Convert.ToInt32(DataAccess.Command(con, tran, "insert into tblUserLevels (LevelName) values (@name); select last_insert_id()", "@name", levelName).ExecuteScalar());
+                DataAccess.Command(con, tran, "delete from tblLevelPermissions where LevelId = @level and ModuleId = @module", "@level", levelId, "@module", moduleId).ExecuteNonQuery();
+                foreach (DataRow r in permissions.Rows)
+                    DataAccess.Command(con, tran, "insert into tblLevelPermissions values (@level, @module, @screen, @r, @n, @e, @d, @p, @a, @s)",
+                        "@level", levelId, "@module", moduleId, "@screen", r["ScreenID"], "@r", r["AllowRead"], "@n", r["AllowNew"],
+                        "@e", r["AllowEdit"], "@d", r["AllowDelete"], "@p", r["AllowPrint"], "@a", r["AllowAll"], "@s", r["ShowAllDeptData"]).ExecuteNonQuery();
+            });
         }
 
         public DataTable GetStudentScreens()
@@ -89,21 +69,11 @@ namespace NsCAPDAL
         // The given T-SQL batch: its statements one after the other, all or none.
         public string UpdateStudentScreenPermissions(string sql)
         {
-            try
+            return DataAccess.Transaction((con, tran) =>
             {
-                using (MySqlConnection con = DataAccess.Open())
-                using (MySqlTransaction tran = con.BeginTransaction())
-                {
-                    foreach (string statement in Regex.Split(sql, @"\s+(?=(?:update|insert|delete)\s)", RegexOptions.IgnoreCase))
-                        new MySqlCommand(statement, con, tran).ExecuteNonQuery();
-                    tran.Commit();
-                }
-                return string.Empty;
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
+                foreach (string statement in Regex.Split(sql, @"\s+(?=(?:update|insert|delete)\s)", RegexOptions.IgnoreCase))
+                    new MySqlCommand(statement, con, tran).ExecuteNonQuery();
+            });
         }
 
         // Employees ('E') only: their logins are tblUsers.

@@ -26,6 +26,32 @@ namespace NsCAPDAL
             return cmd;
         }
 
+        public static MySqlCommand Command(MySqlConnection con, MySqlTransaction tr, string sql, params object[] args)
+        {
+            MySqlCommand cmd = Command(con, sql, args);
+            cmd.Transaction = tr;
+            return cmd;
+        }
+
+        // Runs work in one transaction: "" on success, the error text otherwise.
+        public static string Transaction(Action<MySqlConnection, MySqlTransaction> work)
+        {
+            try
+            {
+                using (MySqlConnection con = Open())
+                using (MySqlTransaction tr = con.BeginTransaction())
+                {
+                    work(con, tr);
+                    tr.Commit();
+                }
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
         public static DataSet GetDataSet(string sql, params object[] args)
         {
             using (MySqlConnection con = Open())
