@@ -1,9 +1,3 @@
-using System;
-using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Text.RegularExpressions;
-using System.Web.Script.Serialization;
 using Xunit;
 
 public class AcademicCalendarTests
@@ -31,17 +25,10 @@ public class AcademicCalendarTests
     }
 
     [Fact]
-    public async System.Threading.Tasks.Task LoggedInWithoutASessionGivesSE()
+    public void LoggedInWithoutASessionGivesSE()
     {
-        var jar = new CookieContainer();
-        var http = new HttpClient(new HttpClientHandler { CookieContainer = jar }) { BaseAddress = new Uri(Site.Root) };
-        var fields = Regex.Matches(await http.GetStringAsync("/Login.aspx"), "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-            .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-        fields["txtUserCode"] = "admin"; fields["txtPassword"] = "admin"; fields["btnLogin"] = "Login";
-        await http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields));
-        jar.GetCookies(new Uri(Site.Root))["ASP.NET_SessionId"].Expired = true;
-        var res = await http.PostAsync("/ajax/" + Page + ".ashx?_method=ShowAcademicCalenderReport", new StringContent("{\"academicyear\":0,\"courseid\":1,\"arrcourseid\":[1]}"));
-        string body = await res.Content.ReadAsStringAsync();
-        Assert.Equal("SE", new JavaScriptSerializer().Deserialize<System.Collections.Generic.Dictionary<string, object>>(body)["value"]);
+        Site site = Site.LoggedIn();
+        site.DropSession();
+        Assert.Equal("SE", site.Call(Page, "ShowAcademicCalenderReport", new { academicyear = 0, courseid = 1, arrcourseid = new[] { 1 } }));
     }
 }

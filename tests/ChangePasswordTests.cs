@@ -1,8 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Http;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class ChangePasswordTests
@@ -40,15 +36,8 @@ public class ChangePasswordTests
     public void SignedInWithoutSessionGetsSE()
     {
         NewUser("cp_user3");
-        CookieContainer cookies = new CookieContainer();
-        HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = cookies }) { BaseAddress = new Uri(Site.Root) };
-        var fields = new Dictionary<string, string> { { "txtUserCode", "cp_user3" }, { "txtPassword", "old1" }, { "btnLogin", "Login" } };
-        foreach (Match m in Regex.Matches(http.GetStringAsync("/Login.aspx").Result, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-            fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-        http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields)).Result.EnsureSuccessStatusCode();
-        cookies.GetCookies(new Uri(Site.Root))["ASP.NET_SessionId"].Expired = true;
-        string body = http.PostAsync("/ajax/" + Page + ".ashx?_method=ChangePassword",
-            new StringContent("{\"OldPassword\":\"old1\",\"NewPassword\":\"x\",\"CType\":\"E\"}")).Result.Content.ReadAsStringAsync().Result;
-        Assert.Contains("\"value\":\"SE\"", body);
+        Site site = Site.LoggedIn("cp_user3", "old1");
+        site.DropSession();
+        Assert.Equal("SE", site.Call(Page, "ChangePassword", new { OldPassword = "old1", NewPassword = "x", CType = "E" }));
     }
 }

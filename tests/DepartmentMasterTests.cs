@@ -1,8 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Net.Http;
-using System.Text;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class DepartmentMasterTests
@@ -40,17 +35,9 @@ public class DepartmentMasterTests
     [Fact]
     public void SavingWithoutASessionSaysSE()
     {
-        var http = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false }) { BaseAddress = new System.Uri(Site.Root) };
-        var fields = new Dictionary<string, string> { { "txtUserCode", "admin" }, { "txtPassword", "admin" }, { "btnLogin", "Login" } };
-        foreach (Match m in Regex.Matches(http.GetStringAsync("/Login.aspx").Result, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-            fields[m.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(m.Groups[2].Value);
-        var login = http.PostAsync("/Login.aspx", new FormUrlEncodedContent(fields)).Result;
-        var req = new HttpRequestMessage(HttpMethod.Post, "/ajax/" + Page + ".ashx?_method=saveDepartment")
-        {
-            Content = new StringContent("{\"mode\":\"I\",\"deptid\":0,\"deptCode\":\"T3SE\",\"deptName\":\"T3 No Session\",\"designationid\":0,\"hod\":0}", Encoding.UTF8, "application/json")
-        };
-        req.Headers.Add("Cookie", login.Headers.GetValues("Set-Cookie").First(c => c.StartsWith(".CAPAUTH")).Split(';')[0]);
-        Assert.Contains("\"value\":\"SE\"", http.SendAsync(req).Result.Content.ReadAsStringAsync().Result);
+        Site site = Site.LoggedIn();
+        site.DropSession();
+        Assert.Equal("SE", site.Call(Page, "saveDepartment", new { mode = "I", deptid = 0, deptCode = "T3SE", deptName = "T3 No Session", designationid = 0, hod = 0 }));
         Assert.Equal("0", Site.Sql("select count(*) from tblDepartments where DepartmentCode = 'T3SE'").ToString());
     }
 }

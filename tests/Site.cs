@@ -15,7 +15,19 @@ public class Site
     public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SITE_PORT") ?? "8080");
     public static readonly string DbPort = Environment.GetEnvironmentVariable("DB_PORT") ?? "3307";
     static readonly JavaScriptSerializer Json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-    public readonly HttpClient Http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(Root) };
+    readonly CookieContainer cookies = new CookieContainer();
+    public readonly HttpClient Http;
+
+    public Site()
+    {
+        Http = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = true }) { BaseAddress = new Uri(Root) };
+    }
+
+    // Keeps the login cookie but forgets the session, as when the session has run out.
+    public void DropSession()
+    {
+        cookies.GetCookies(new Uri(Root))["ASP.NET_SessionId"].Expired = true;
+    }
 
     public static Site LoggedIn(string user = "admin", string password = "admin")
     {
