@@ -54,14 +54,14 @@ public class CommittedFeesTests
         Site site = Site.LoggedIn();
         Site.Sql("insert into tblStudents (RollNo, StudentName, CourseId, BranchId, Batch, SeatTypeId) values ('T07CF001', 'X', 1, 1, 1996, 1)");
         Assert.Contains("Commited fees are imported successfully", Import(site, "ImportGovtReceipts",
-            new[] { "rollno", "name", "year", "acadamicyear", "TuitionRAmount", "SpecialRAmount", "Tuition Fee", "Bus Fee" }, new[] { "T07CF001", "X", "2", "2025", "", "", "35000", "" }));
-        string fees = "select group_concat(concat_ws(':', f.YearId, f.RevenueId, f.Amount, ifnull(f.AcadamicYear, '-')) order by f.RevenueId) from tblStudentFees f "
+            new[] { "rollno", "name", "year", "acadamicyear", "TuitionRAmount", "SpecialRAmount", "Tuition Fee", "Bus Fee" }, new[] { "T07CF001", "X", "2", "2025", "20000", "", "35000", "" }));
+        string fees = "select group_concat(concat_ws(':', f.YearId, f.RevenueId, f.Amount, f.RAmount, ifnull(f.AcadamicYear, '-')) order by f.RevenueId) from tblStudentFees f "
             + "join tblStudents s on s.StudentId = f.StudentId where s.RollNo = 'T07CF001'";
-        Assert.Equal("2:1:35000:2025", Site.Sql(fees));
+        Assert.Equal("2:10:35000:20000:2025", Site.Sql(fees));
 
         Assert.Contains("imported successfully", Import(site, "ImportGovtReceipts_WithAdvanceFee",
             new[] { "rollno", "name", "year", "Tuition Fee", "Bus Fee" }, new[] { "T07CF001", "X", "2", "30000", "-500" }));
-        Assert.Equal("2:1:30000:2025,2:3:0:-", Site.Sql(fees));
+        Assert.Equal("2:3:0:0:-,2:10:30000:20000:2025", Site.Sql(fees));
         Assert.Equal(500.0, Site.Sql("select a.Amount from tblAdvanceFees a join tblStudents s on s.StudentId = a.StudentId where s.RollNo = 'T07CF001' and a.RevenueId = 3"));
     }
 

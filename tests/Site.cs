@@ -13,7 +13,6 @@ using MySqlConnector;
 public class Site
 {
     public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SITE_PORT") ?? "8080");
-    public static readonly string DbPort = Environment.GetEnvironmentVariable("DB_PORT") ?? "3307";
     static readonly JavaScriptSerializer Json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
     readonly CookieContainer cookies = new CookieContainer();
     public readonly HttpClient Http;
@@ -69,7 +68,7 @@ public class Site
 
     public static object Sql(string sql, string database = "ecapdb")
     {
-        using (var con = new MySqlConnection("Server=127.0.0.1;Port=" + DbPort + ";Database=" + database + ";Uid=cap;Pwd=cap;AllowUserVariables=true"))
+        using (var con = new MySqlConnection("Server=127.0.0.1;Port=3307;Database=" + database + ";Uid=cap;Pwd=cap;AllowUserVariables=true"))
         {
             con.Open();
             return new MySqlCommand(sql, con).ExecuteScalar();

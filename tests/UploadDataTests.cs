@@ -50,6 +50,25 @@ public class UploadDataTests
     }
 
     [Fact]
+    public void ExternalMarksUploadCopiesTheExternalMarksTables()
+    {
+        Site site = Site.LoggedIn();
+        const string create = "create table tblBTech_ExternalMarks (StudentId int not null, Marks decimal(6,2)) comment 'tblBTech_ExternalMarks'";
+        Site.Sql(create + "; insert into tblBTech_ExternalMarks values (7, 61.5)");
+        Site.Sql(create + "; insert into tblBTech_ExternalMarks values (8, 40)", Remote);
+        try
+        {
+            Assert.Contains("Externalmarks  Uploaded successfully!", Click(site, "btnExternalMarks", "Upload External Marks"));
+            Assert.Equal("7:61.50", Site.Sql("select group_concat(concat(StudentId, ':', Marks)) from tblBTech_ExternalMarks", Remote));
+        }
+        finally
+        {
+            Site.Sql("drop table tblBTech_ExternalMarks");
+            Site.Sql("drop table tblBTech_ExternalMarks", Remote);
+        }
+    }
+
+    [Fact]
     public void AMissingRemoteTableIsReportedAndTheOthersAreCopied()
     {
         Site site = Site.LoggedIn();

@@ -22,7 +22,6 @@
         }
         function _hideMain() { $('#divMain').hide(); $('#divEntry').hide(); }
         function _showFees() {
-            $('#<%= lblError.ClientID %>').text('');
             FeeMaster.ShowFeeMasterDetails(_course(), $('#<%= ddlBatch.ClientID %>').val(), true, true, _year(),
                 $('#<%= ddlSeatType.ClientID %>').val(), $('#ddlAdmnType').val(), function (res) {
                     if (res.error) { $('#<%= lblError.ClientID %>').text(res.error.Message); return; }
@@ -78,7 +77,7 @@
         <tr><td align="right">Seat Type</td><td align="left"><asp:DropDownList ID="ddlSeatType" runat="server" Width="125px" onchange="_hideMain()"></asp:DropDownList></td></tr>
         <tr><td align="right">Admission Type</td><td align="left"><select id="ddlAdmnType" style="width:125px" onchange="_hideMain()">
             <option value="A">All</option><option value="D">Direct</option><option value="L">Lateral</option></select></td></tr>
-        <tr><td></td><td align="left"><input type="button" class="buttonStyle" value="Show" onclick="_showFees()" /></td></tr>
+        <tr><td></td><td align="left"><input type="button" class="buttonStyle" value="Show" onclick="$('#<%= lblError.ClientID %>').text(''); _showFees()" /></td></tr>
     </table>
     <div id="divMain" style="display:none">
         <div id="divFees"></div>

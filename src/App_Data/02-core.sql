@@ -81,4 +81,4 @@ create table tblRevenueHeads (
   RevenueId int not null auto_increment primary key,
   RevenueName varchar(100) not null unique
 );
-insert into tblRevenueHeads (RevenueName) values ('Tuition Fee'), ('Special Fee'), ('Bus Fee');
+insert into tblRevenueHeads (RevenueId, RevenueName) values (10, 'Tuition Fee'), (7, 'Special Fee'), (3, 'Bus Fee');

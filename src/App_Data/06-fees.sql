@@ -16,7 +16,7 @@ create table tblFeeTypes (
   unique (CourseId, Batch, YearId, SeatTypeId, RevenueId, AdmissionType)
 );
 insert into tblFeeTypes (CourseId, Batch, YearId, SeatTypeId, RevenueId, AdmissionType, Amount, FinePerDay, PaybleBy, RAmount) values
-  (1, 2024, 0, 0, 1, 'A', 50000, 10, 'S', 0), (1, 2024, 0, 0, 2, 'A', 5000, 0, 'S', 0);
+  (1, 2024, 0, 0, 10, 'A', 50000, 10, 'S', 0), (1, 2024, 0, 0, 7, 'A', 5000, 0, 'S', 0);
 
 create table tblFeeDueDates (
   SemesterFeeId int not null auto_increment primary key,

@@ -42,7 +42,7 @@ namespace CAP.Classes
 
         public string UplaodExternalMarksToServer()
         {
-            return "Success";
+            return Upload(null, "ExternalMarks");
         }
 
         // The given tables, or the tblBTech_ tables whose name holds one of the parts.
