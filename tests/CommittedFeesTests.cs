@@ -44,8 +44,8 @@ public class CommittedFeesTests
 {
     static string Import(Site site, string method, params string[][] rows)
     {
-        Workbook.Upload(site, "/Admin/setcommitedfees.aspx", "cf.xlsx", Workbook.Xlsx("Fees", rows));
-        return (string)site.Call("Admin_setcommitedfees", method, new { fileName = "cf.xlsx", sheetName = "Fees" });
+        Workbook.Upload(site, "/Admin/setcommitedfees.aspx", "cf;2025.xlsx", Workbook.Xlsx("Fees", rows));
+        return (string)site.Call("Admin_setcommitedfees", method, new { fileName = "cf;2025.xlsx", sheetName = "Fees" });
     }
 
     [Fact]

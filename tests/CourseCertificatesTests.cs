@@ -51,7 +51,7 @@ public class CourseCertificatesTests
     }
 
     [Fact]
-    public void OtherUsersSeeOnlyTheirAreasWithoutTheAreaColumn()
+    public void OtherUsersSeeAndDeleteOnlyTheirAreasCertificates()
     {
         Site.Sql("insert into tblUsers (UserCode, Password, LevelId) values ('ccclerk', '" + General.EncryptFromBase64String("clerk", "KEY_PH_2") + "', 2)");
         object area = Site.Sql("insert into track_user_scope_assignment (parent_uid, usercode, scope_name) values (null, 'ccclerk', 'cc Area'); select last_insert_id()", "dbo");
@@ -59,10 +59,14 @@ public class CourseCertificatesTests
         object cert = Site.Sql("insert into certificates (CourseCert, location) values ('cc Lab Safety', 'cc'); select last_insert_id()", "dbo");
         Site.Sql("insert into certificate_scope_assignment values (" + cert + ", " + lab + ")", "dbo");
 
-        string grid = Site.LoggedIn("ccclerk", "clerk").Get(Grid);
+        Site clerk = Site.LoggedIn("ccclerk", "clerk");
+        string grid = clerk.Get(Grid);
         Assert.Contains(">cc Lab Safety</a>", grid);
         Assert.DoesNotContain("Python Programming", grid);
         Assert.DoesNotContain("Area", grid);
+        object python = Site.Sql("select CertUID from certificates where CourseCert = 'Python Programming'", "dbo");
+        clerk.Post("/Admin/coursecertificates.aspx?function=delete&CertUID=" + python, Grid, new Dictionary<string, string>());
+        Assert.Equal(1L, Site.Sql("select count(*) from certificates where CertUID = " + python, "dbo"));
         Assert.Contains("<td>Area</td>", Site.LoggedIn().Get(Grid));
     }
 }

@@ -9,14 +9,14 @@ public class CoursesMasterTests
     {
         Site site = Site.LoggedIn();
         Assert.Contains("LoadAllCourses()", site.Get("/Admin/coursesmaster.aspx"));
-        string id = Site.Sql("insert into tblCourses (CourseName) values ('T3 Diploma'); select last_insert_id()").ToString();
+        string id = Site.Sql("insert into tblCourses (CourseName) values ('T3 Diploma & PG'); select last_insert_id()").ToString();
         string[] halves = ((string)site.Call(Page, "LoadCourses", new { AllowEdit = true, AllowNew = true })).Split('~');
-        Assert.Contains("id='chknew" + id + "'/>T3 Diploma", halves[0]);
+        Assert.Contains("id='chknew" + id + "'/>T3 Diploma &amp; PG", halves[0]);
 
-        Assert.Equal("", site.Call(Page, "InsertCourses", new { CourseNames = "T3 Diploma,MBA" }));
+        Assert.Equal("", site.Call(Page, "InsertCourses", new { CourseNames = "T3 Diploma & PG,MBA" }));
         halves = ((string)site.Call(Page, "LoadCourses", new { AllowEdit = true, AllowNew = true })).Split('~');
         Assert.DoesNotContain("T3 Diploma", halves[0]);
-        Assert.Contains("id='chk" + id + "' checked='checked' style='display:none'/><b>T3 Diploma</b>", halves[1]);
+        Assert.Contains("id='chk" + id + "' checked='checked' style='display:none'/><b>T3 Diploma &amp; PG</b>", halves[1]);
 
         Assert.Equal("", site.Call(Page, "DeleteCourses", new { CourseIds = id }));
         Assert.Contains("T3 Diploma", ((string)site.Call(Page, "LoadCourses", new { AllowEdit = true, AllowNew = true })).Split('~')[0]);

@@ -6,9 +6,9 @@ public class FeeMasterTests
 {
     const string Page = "FeeMaster";
 
-    static object Fee(int id, int batch, double amount, string payble = "S", double ramount = 0)
+    static object Fee(int id, int batch, double amount, string payble = "S", double ramount = 0, int revenue = 3)
     {
-        return new { feetypeid = id, crseid = 2, amount, fineperday = 5.0, YearId = 0, SeatTypeId = 0, Paybleby = payble, RevenueId = 3, admissionType = "A", batch, ramount };
+        return new { feetypeid = id, crseid = 2, amount, fineperday = 5.0, YearId = 0, SeatTypeId = 0, Paybleby = payble, RevenueId = revenue, admissionType = "A", batch, ramount };
     }
 
     static string Show(Site site, int batch, int seat = 0, string admn = "A")
@@ -40,5 +40,14 @@ public class FeeMasterTests
         Site site = Site.LoggedIn();
         Assert.Equal("", site.Call(Page, "SaveFee", Fee(0, 1992, 800)));
         Assert.Contains("Duplicate", (string)site.Call(Page, "SaveFee", Fee(0, 1992, 900)));
+    }
+
+    [Fact]
+    public void FeeNamesAreShownAsText()
+    {
+        Site site = Site.LoggedIn();
+        int revenue = int.Parse(Site.Sql("insert into tblRevenueHeads (RevenueName) values ('FM Lab & Library'); select last_insert_id()").ToString());
+        Assert.Equal("", site.Call(Page, "SaveFee", Fee(0, 1993, 700, revenue: revenue)));
+        Assert.Contains(">FM Lab &amp; Library</td>", Show(site, 1993));
     }
 }

@@ -27,11 +27,18 @@ public class StudentScreensTests
     }
 
     [Fact]
-    public void NoTickedScreenIsAnErrorAndChangesNothing()
+    public void NoTickedScreenHidesThemAll()
     {
         Site site = Site.LoggedIn();
-        object before = Site.Sql("select group_concat(IsShow order by ScreenId) from tblStudentScreens");
-        Assert.NotEqual("", site.Call(Page, "SaveStudentScreenPermissions", new { strfalsescreenids = "" }));
-        Assert.Equal(before, Site.Sql("select group_concat(IsShow order by ScreenId) from tblStudentScreens"));
+        object before = Site.Sql("select group_concat(ScreenId) from tblStudentScreens where IsShow = 1");
+        try
+        {
+            Assert.Equal("", site.Call(Page, "SaveStudentScreenPermissions", new { strfalsescreenids = "" }));
+            Assert.Equal(0L, Site.Sql("select count(*) from tblStudentScreens where IsShow = 1"));
+        }
+        finally
+        {
+            Site.Sql("update tblStudentScreens set IsShow = ScreenId in (" + before + ")");
+        }
     }
 }

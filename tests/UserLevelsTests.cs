@@ -36,11 +36,11 @@ public class UserLevelsTests
         Assert.DoesNotContain("id='chkN3' checked", screens);
         Assert.Equal(2L, Site.Sql("select count(*) from tblLevelPermissions where LevelId = " + id));
 
-        Assert.Equal("", site.Call(Page, "InsertUserLevel", new { LevelName = "UL Senior Clerk", levelid = id }));
-        Assert.Contains(">UL Senior Clerk</option>", (string)site.Call(Page, "GetUserLevels", new { }));
+        Assert.Equal("", site.Call(Page, "InsertUserLevel", new { LevelName = "UL R&D Clerk", levelid = id }));
+        Assert.Contains(">UL R&amp;D Clerk</option>", (string)site.Call(Page, "GetUserLevels", new { }));
         Assert.Equal("", site.Call(Page, "DeleteUserLevel", new { LevelId = id }));
         Assert.Equal(0L, Site.Sql("select count(*) from tblLevelPermissions where LevelId = " + id));
-        Assert.DoesNotContain("UL Senior Clerk", (string)site.Call(Page, "GetUserLevels", new { }));
+        Assert.DoesNotContain("UL R&amp;D Clerk", (string)site.Call(Page, "GetUserLevels", new { }));
     }
 
     [Fact]

@@ -60,7 +60,7 @@ public class BranchMaster : System.Web.UI.Page
             bool alternateRow = false;
             foreach (DataRow dr in dt.Rows)
             {
-                int branchId = Convert.ToInt16(dr["BranchId"].ToString());
+                int branchId = Convert.ToInt32(dr["BranchId"].ToString());
                 string branchName = dr["BranchName"].ToString();
                 string deptName = dr["Departmentname"].ToString();
                 string shortName = dr["Branch"].ToString();

@@ -55,6 +55,7 @@
             if (!confirm('Delete this department?')) return;
             Admin_DepartmentMaster.delDept(id, function (res) {
                 var msg = res.error ? res.error.Message : res.value;
+                if (msg == 'SE') { alert('Session expired: log in again'); location.href = '<%= ResolveUrl("~/Login.aspx") %>'; return; }
                 $('#lblMsg').text(msg == '' ? 'Deleted' : msg);
                 if (msg == '') { ClearDept(); LoadDepartments(); }
             });

@@ -47,18 +47,18 @@ public partial class Admin_DepartmentMaster : System.Web.UI.Page
             {
                 sb.Append("<tr align='left' name='" + dt.Rows[i]["hod"].ToString() + "'>" +
                                 "<td style='display:none'>" + dt.Rows[i]["DepartmentId"].ToString() + "</td>" +
-                                "<td>" + dt.Rows[i]["DepartmentCode"].ToString() + "</td>");
-                sb.Append("<td align='left'>" + dt.Rows[i]["DepartmentName"].ToString() + "</td>");
-                sb.Append("<td align='left'>" + dt.Rows[i]["depthod"].ToString() + "</td>");
+                                "<td>" + HttpUtility.HtmlEncode(dt.Rows[i]["DepartmentCode"].ToString()) + "</td>");
+                sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dt.Rows[i]["DepartmentName"].ToString()) + "</td>");
+                sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dt.Rows[i]["depthod"].ToString()) + "</td>");
                 sb.Append("<td><div class='editimage' title='edit' onclick='OnEdit(" + i + "," + dt.Rows[i]["headofemployee"].ToString() + ")'  style='display:" + (AllowEdit ? "block" : "none") + "'></div></td>" +
-                    "<td><div class='deleteimage' title='delete' onclick='OnDelDept(" + dt.Rows[i]["DepartmentId"].ToString() + ")' style='cursor:hand' style='display:" + (AllowDelete ? "block" : "none") + "'></div></td></tr>");
+                    "<td><div class='deleteimage' title='delete' onclick='OnDelDept(" + dt.Rows[i]["DepartmentId"].ToString() + ")' style='cursor:hand;display:" + (AllowDelete ? "block" : "none") + "'></div></td></tr>");
             }
             sb.Append("</table>");
             returnVar = sb.ToString();
         }
         catch (Exception e)
         {
-            returnVar = e.Message;
+            throw;
         }
         return returnVar;
 
@@ -77,9 +77,13 @@ public partial class Admin_DepartmentMaster : System.Web.UI.Page
         }
         return str;
     }
-    [Ajax.AjaxMethod()]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
     public string delDept(int deptid)
     {
+        if (Session["LevelId"] == null)
+        {
+            return "SE";
+        }
         string success = dal.DeleteDepartment(deptid);
         return success;
     }
@@ -99,10 +103,10 @@ public partial class Admin_DepartmentMaster : System.Web.UI.Page
                
                 if (dr.Length > 0)
                 {
-                    sb.Append("<optgroup label='" + arrdeptname[i] + "'>");
+                    sb.Append("<optgroup label='" + HttpUtility.HtmlEncode(arrdeptname[i]) + "'>");
                     foreach (DataRow dr1 in dr)
                     {
-                        sb.Append("<option value='" + dr1["employeeid"].ToString() + "'>" + dr1["employeename"].ToString() + "(" + dr1["designation"].ToString() + ")</option>");
+                        sb.Append("<option value='" + dr1["employeeid"].ToString() + "'>" + HttpUtility.HtmlEncode(dr1["employeename"].ToString() + "(" + dr1["designation"].ToString() + ")") + "</option>");
                     }
                     sb.Append("</optgroup>");
                 }

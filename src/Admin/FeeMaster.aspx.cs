@@ -119,13 +119,13 @@ public partial class FeeMaster : System.Web.UI.Page
                 sb.Append("<tr>");
 
                 sb.Append("<td>" + (i + 1) + "</td>");
-                sb.Append("<td align='left' name='"+dr["revenueid"].ToString()+"'>" + dr["RevenueName"] + "</td>");
+                sb.Append("<td align='left' name='"+dr["revenueid"].ToString()+"'>" + HttpUtility.HtmlEncode(dr["RevenueName"].ToString()) + "</td>");
                 sb.Append("<td align='right'>" + amount.ToString("#.00") + "</td>");
                 sb.Append("<td align='right'>" + (dr["FinePerDay"].ToString() == "0" ? "0.00" : fineperday.ToString("#.00")) + "</td>");
                 sb.Append("<td align='right'>" + (dr["PaybleBy"].ToString() == "S" ? "Self" : "Govt") + "</td>");
                 sb.Append("<td align='right'>" + (dr["RAmount"].ToString() == "0" ? "0.00" : ramount.ToString("#.00")) + "</td>");
-                sb.Append("<td align='left'>" + (dr["seattype"].ToString() == string.Empty ? "All" : dr["seattype"].ToString()) + "</td>");
-                sb.Append("<td align='left'>" + dr["admissiontype"].ToString() + "</td>");
+                sb.Append("<td align='left'>" + (dr["seattype"].ToString() == string.Empty ? "All" : HttpUtility.HtmlEncode(dr["seattype"].ToString())) + "</td>");
+                sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["admissiontype"].ToString()) + "</td>");
                 sb.Append("<td><div title='edit' onclick='_onEditClick(" + Convert.ToString(i + 1) + "," + dr["FeeTypeId"].ToString() + ")' class='editimage' style='display:" + (!AllowEdit ? "none" : "block") + "'></div></td>" +
                     "<td><div title='delete' onclick='_onDeleteClick(" + dr["FeeTypeId"].ToString() + ")' class='deleteimage' style='display:" + (!AllowDelete ? "none" : "block") + "'></div></td></tr>");
                 sb.Append("</tr>");
@@ -164,7 +164,7 @@ public partial class FeeMaster : System.Web.UI.Page
         sb.Append("<select id='ddlYear' onchange='_hideMain()'><option value='0'>-All-</option>");
         foreach (DataRow dr in dt.Rows)
         {
-            sb.Append("<option value='" + dr["YearId"].ToString() + "'>" + dr["YearName"].ToString() + "</option>");
+            sb.Append("<option value='" + dr["YearId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["YearName"].ToString()) + "</option>");
         }
         sb.Append("</select>");
         return sb.ToString();

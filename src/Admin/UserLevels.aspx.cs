@@ -227,7 +227,7 @@ public partial class UserLevels : System.Web.UI.Page
         foreach (DataRow dr in dtlevels.Rows)
         {
             if (dr["LevelId"].ToString() != "1")
-                sbUserLevels.Append("<option value='" + dr["LevelId"].ToString() + "'>" + dr["LevelName"].ToString() + "</option>");                
+                sbUserLevels.Append("<option value='" + dr["LevelId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["LevelName"].ToString()) + "</option>");                
         }
 
        

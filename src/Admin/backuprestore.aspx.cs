@@ -105,7 +105,7 @@ public class Admin_backuprestore : System.Web.UI.Page
         string err = string.Empty;
         try
         {
-            string f = Server.MapPath("..//backup") + "\\" + filename;
+            string f = Server.MapPath("..//backup") + "\\" + Path.GetFileName(filename);
             if (File.Exists(f))
             {
                 File.Delete(f);

@@ -44,8 +44,12 @@ public partial class Admin_coursecertificates : BasePage
                 case "delete":
                     //Delete a certificate
                     CertUID = Convert.ToInt32(Request.QueryString["CertUID"]);
-                    DataLibrary.Execute("DELETE FROM dbo.certificates WHERE certuid=" + CertUID + ";");
-                    DataLibrary.Execute("DELETE FROM dbo.certificate_criteria WHERE certuid=" + CertUID + ";");
+                    if (User.ScopeAssigning.IsGlobalSuperAdminScope || Convert.ToInt32(DataLibrary.GetValue("select count(*) from dbo.certificate_scope_assignment where certuid = @cert and track_user_scope_assignment_uid in ("
+                        + User.ScopeAssigning.CommaDelimIDListOfAllDescendants + ")", "@cert", CertUID)) > 0)
+                    {
+                        DataLibrary.Execute("DELETE FROM dbo.certificates WHERE certuid=" + CertUID + ";");
+                        DataLibrary.Execute("DELETE FROM dbo.certificate_criteria WHERE certuid=" + CertUID + ";");
+                    }
                     Response.Redirect("coursecertificates.aspx");
                     return;
                 default:

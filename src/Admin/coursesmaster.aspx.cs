@@ -51,14 +51,14 @@ public class CoursesMaster : System.Web.UI.Page, System.Web.SessionState.IRequir
                 if (dr["CourseName"].ToString().Trim() == CourseTables[1].Rows[j]["CourseName"].ToString().Trim())
                 {                   
                     TD_class = (TD_class == "red") ? "blue" : "red";
-                    sbExisting.Append("<td><input type='checkbox' id='chk" + dr["CourseId"].ToString() + "' checked='checked' style='display:none'/><b>" + dr["CourseName"].ToString() + "</b></td>");
+                    sbExisting.Append("<td><input type='checkbox' id='chk" + dr["CourseId"].ToString() + "' checked='checked' style='display:none'/><b>" + HttpUtility.HtmlEncode(dr["CourseName"].ToString()) + "</b></td>");
                     matchFound = false;
                     break;
                 }
             }
             if (matchFound)
             {
-                sbNew.Append("<td style='width:25%'><input type='checkbox' id='chknew" + dr["CourseId"].ToString() + "'/>" + dr["CourseName"].ToString() + "</td>");
+                sbNew.Append("<td style='width:25%'><input type='checkbox' id='chknew" + dr["CourseId"].ToString() + "'/>" + HttpUtility.HtmlEncode(dr["CourseName"].ToString()) + "</td>");
             }
            
         }

@@ -46,7 +46,7 @@ public partial class Admin_feefines : System.Web.UI.Page
                     sb.Append("<tr>");
                     sb.Append("<td>" + i + "</td>");
                     sb.Append("<td><input type='checkbox' value='" + dr["revenueid"].ToString() + "' onclick=\"OnClickRowCheckBox('tblheads',1);showHideDetails();\"/></td>");
-                    sb.Append("<td align='left'>" + dr["revenuename"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["revenuename"].ToString()) + "</td>");
                     DataRow[] drrows = dtdetails.Select("feetypeid=" + dr["revenueid"].ToString());
                     if (drrows.Length > 0)
                     {

@@ -86,10 +86,10 @@ public partial class Admin_locations : System.Web.UI.Page
     public string ImportData(string locationType, int parentId, string sheetName, string fileExt)
     {
         string result = "";
-        string fileName = Server.MapPath("..\\TempPhotos") + "\\LI_" + Session.SessionID + fileExt;
+        string fileName = Server.MapPath("..\\TempPhotos") + "\\LI_" + Session.SessionID + Path.GetExtension(fileExt);
         try
         {       
-            using (OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1'"))
+            using (OleDbConnection con = new OleDbConnection(new System.Data.Common.DbConnectionStringBuilder { { "Provider", "Microsoft.Jet.OLEDB.4.0" }, { "data source", fileName }, { "Extended Properties", "Excel 8.0;HDR=YES;ImportMixedTypes=text;imex=1" } }.ConnectionString))
             {
                 con.Open();
                 OleDbCommand cmd = new OleDbCommand();

@@ -50,7 +50,7 @@ public partial class PeriodMaster : System.Web.UI.Page
         catch (Exception ex)
         {
             lblError.Visible = true;
-            lblError.Text += "/r" + ex.Message;
+            lblError.Text += "<br/>" + ex.Message;
         }
     }
 

@@ -26,14 +26,14 @@ public class Admin_setcommitedfees : System.Web.UI.Page
     public string ImportGovtReceipts(string fileName, string sheetName)
     {
         StringBuilder sbError = new StringBuilder();
-        fileName = System.Web.HttpContext.Current.Server.MapPath("..//TempPhotos//" + fileName);
+        fileName = System.Web.HttpContext.Current.Server.MapPath("..//TempPhotos//" + Path.GetFileName(fileName));
         string studentid = string.Empty;
         int year = 0;
         sbError.Append("<table style='background-color:White' class='reportTable' width='100%' cellpadding='2' cellspacing='0' id='tblerrors'>");
         sbError.Append("<tr class='reportHeading2WithBackground'><td align='left' >Errors/Status</td></tr>");
         if (File.Exists(fileName))
         {
-            OleDbConnection oledbConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1'");
+            OleDbConnection oledbConn = new OleDbConnection(new System.Data.Common.DbConnectionStringBuilder { { "Provider", "Microsoft.Jet.OLEDB.4.0" }, { "data source", fileName }, { "Extended Properties", "Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1" } }.ConnectionString);
             try
             {
                 oledbConn.Open();
@@ -89,7 +89,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                     studentid = drSheet["rollno"].ToString().Trim();
                                     if (studentid != string.Empty)
                                     {
-                                        drr = dtStudents.Select("rollno='" + studentid + "'");
+                                        drr = dtStudents.Select("rollno='" + studentid.Replace("'", "''") + "'");
                                         if (drr.Length > 0)
                                         {
                                             int existingStudentId = Convert.ToInt32(drr[0]["studentid"]);
@@ -99,7 +99,8 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                             if (int.TryParse(drSheet["acadamicyear"].ToString(), out  acadamicYear))
                                             {
                                                 int yearSlno = 0;
-                                                DataRow[] drYears = dtYears.Select("courseid=" + courseId + " and slno=" + drSheet["year"].ToString());
+                                                int.TryParse(drSheet["year"].ToString(), out year);
+                                                DataRow[] drYears = dtYears.Select("courseid=" + courseId + " and slno=" + year);
                                                 if (drYears.Length > 0)
                                                 {
                                                     yearSlno = Convert.ToInt32(drYears[0]["yearid"]);
@@ -224,6 +225,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
             }
             finally
             {
+                oledbConn.Close();
                 try
                 {
                     if (File.Exists(fileName))
@@ -245,14 +247,14 @@ public class Admin_setcommitedfees : System.Web.UI.Page
     public string ImportGovtReceipts_WithAdvanceFee(string fileName, string sheetName)
     {
         StringBuilder sbError = new StringBuilder();
-        fileName = System.Web.HttpContext.Current.Server.MapPath("..//TempPhotos//" + fileName);
+        fileName = System.Web.HttpContext.Current.Server.MapPath("..//TempPhotos//" + Path.GetFileName(fileName));
         string studentid = string.Empty;
         int year = 0;
         sbError.Append("<table style='background-color:White' class='reportTable' width='100%' cellpadding='2' cellspacing='0' id='tblerrors'>");
         sbError.Append("<tr class='reportHeading2WithBackground'><td align='left' >Errors/Status</td></tr>");
         if (File.Exists(fileName))
         {
-            OleDbConnection oledbConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + fileName + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1'");
+            OleDbConnection oledbConn = new OleDbConnection(new System.Data.Common.DbConnectionStringBuilder { { "Provider", "Microsoft.Jet.OLEDB.4.0" }, { "data source", fileName }, { "Extended Properties", "Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1" } }.ConnectionString);
             try
             {
                 oledbConn.Open();
@@ -312,13 +314,14 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                     studentid = drSheet["rollno"].ToString().Trim();
                                     if (studentid != string.Empty)
                                     {
-                                        drr = dtStudents.Select("rollno='" + studentid + "'");
+                                        drr = dtStudents.Select("rollno='" + studentid.Replace("'", "''") + "'");
                                         if (drr.Length > 0)
                                         {
                                             int existingStudentId = Convert.ToInt32(drr[0]["studentid"]);
                                             short courseId = Convert.ToInt16(drr[0]["cid"]);
                                             int yearSlno = 0;
-                                            DataRow[] drYears = dtYears.Select("courseid=" + courseId + " and slno=" + drSheet["year"].ToString());
+                                            int.TryParse(drSheet["year"].ToString(), out year);
+                                            DataRow[] drYears = dtYears.Select("courseid=" + courseId + " and slno=" + year);
                                             if (drYears.Length > 0)
                                             {
                                                 yearSlno = Convert.ToInt32(drYears[0]["yearid"]);
@@ -414,6 +417,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
             }
             finally
             {
+                oledbConn.Close();
                 try
                 {
                     if (File.Exists(fileName))

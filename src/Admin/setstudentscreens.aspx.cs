@@ -71,7 +71,7 @@ public partial class Admin_setstudentscreens : System.Web.UI.Page
                 ids.Append(screenId + ",");
             }
         }
-        string sqlquery = "update tblstudentscreens set isshow=0 update tblstudentscreens set isshow=1 where screenid in(" + ids.ToString().TrimEnd(',') + ")";
+        string sqlquery = "update tblstudentscreens set isshow=0 update tblstudentscreens set isshow=1 where screenid in(" + (ids.Length > 0 ? ids.ToString().TrimEnd(',') : "0") + ")";
         NsCAPDAL.CAPAdminDAL objAdmin = new NsCAPDAL.CAPAdminDAL();
         return objAdmin.UpdateStudentScreenPermissions(sqlquery);
     }

@@ -23,8 +23,9 @@ namespace System.Data.OleDb
         {
             get
             {
-                Match m = Regex.Match(ConnectionString ?? "", @"data source\s*=\s*([^;]*)", RegexOptions.IgnoreCase);
-                return m.Success ? m.Groups[1].Value.Trim() : "";
+                object value;
+                new Common.DbConnectionStringBuilder { ConnectionString = ConnectionString ?? "" }.TryGetValue("data source", out value);
+                return Convert.ToString(value);
             }
         }
 
