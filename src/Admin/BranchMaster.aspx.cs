@@ -36,8 +36,8 @@ public class BranchMaster : System.Web.UI.Page
                     ddlCourse.Items.Insert(0, new ListItem("-Select Course-", "0"));
                 }
                 ddlCourse.Attributes.Add("onchange", "showBranches();");
-                HtmlGenericControl div2 = (HtmlGenericControl)Master.FindControl("MasterBody");
-                div2.Attributes.Add("onload", "onBodyLoad()");
+                HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+                body.Attributes.Add("onload", "onBodyLoad()");
                 ddlDept.DataTextField = "DepartmentName";
                 ddlDept.DataValueField = "DepartmentId";
                 ddlDept.DataSource = objAdmin.GetDepartments(0);

@@ -28,8 +28,8 @@ public partial class FeeDueDates : System.Web.UI.Page
             }
 
             Ajax.Utility.RegisterTypeForAjax(typeof(FeeDueDates));
-            HtmlGenericControl dv = (HtmlGenericControl)Master.FindControl("MasterBody");
-            dv.Attributes.Add("onload", "FeeDueDatesOnLoad()");
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+            body.Attributes.Add("onload", "FeeDueDatesOnLoad()");
         }
     }
 

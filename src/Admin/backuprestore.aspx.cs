@@ -21,10 +21,10 @@ public class Admin_backuprestore : System.Web.UI.Page
         Utility.RegisterTypeForAjax(typeof(Admin_backuprestore));
         if (!IsPostBack)
         {
-            HtmlGenericControl hdnBody = (HtmlGenericControl)Master.FindControl("MasterBody");
-            if (hdnBody != null)
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+            if (body != null)
             {
-                hdnBody.Attributes.Add("onload", "_onBodyLoad()");
+                body.Attributes.Add("onload", "_onBodyLoad()");
             }
             if (Request.QueryString["btype"] != null)
             {
@@ -53,8 +53,8 @@ public class Admin_backuprestore : System.Web.UI.Page
     [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string[] DBBackUp(string StrPath, string BackType)
     {
-        string dwefratetd = General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyy");
-        StrPath = Server.MapPath("..\\backup") + "\\ecapdb_" + dwefratetd;
+        string backupDate = General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyy");
+        StrPath = Server.MapPath("..\\backup") + "\\ecapdb_" + backupDate;
         StrPath = StrPath.Replace("/", "\\");
         int i = StrPath.LastIndexOf("\\");
         string[] retval = new string[3];
@@ -76,14 +76,14 @@ public class Admin_backuprestore : System.Web.UI.Page
                 }
                 else if (BackType == "L")
                 {
-                    StrPath = StrPath.Substring(0, i + 1) + "CollegeDB_" + dwefratetd + ".tar";
+                    StrPath = StrPath.Substring(0, i + 1) + "CollegeDB_" + backupDate + ".tar";
                     retval[0] = objAdmin.LibraryDataBackUp(StrPath);
                     dbName = "CollegeDB";
                 }
                 if (retval[0] == string.Empty)
                 {
-                    retval[1] = "../backup/" + dbName + "_" + dwefratetd + (BackType == "E" ? ".bak" : ".tar");
-                    retval[2] = dbName + "_" + dwefratetd + (BackType == "E" ? ".bak" : ".tar");
+                    retval[1] = "../backup/" + dbName + "_" + backupDate + (BackType == "E" ? ".bak" : ".tar");
+                    retval[2] = dbName + "_" + backupDate + (BackType == "E" ? ".bak" : ".tar");
                 }
             }
             else

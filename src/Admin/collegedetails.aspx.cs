@@ -16,8 +16,8 @@ public partial class Admin_collegedetails : System.Web.UI.Page
         Ajax.Utility.RegisterTypeForAjax(typeof(Admin_collegedetails));
         if (!IsPostBack)
         {
-            HtmlGenericControl dv = (HtmlGenericControl)Master.FindControl("MasterBody");
-            dv.Attributes.Add("onload", "_onBodyLoad()");
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+            body.Attributes.Add("onload", "_onBodyLoad()");
         }
     }
     [Ajax.AjaxMethod]
