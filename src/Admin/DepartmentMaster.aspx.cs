@@ -38,7 +38,6 @@ public partial class Admin_DepartmentMaster : System.Web.UI.Page
         {
 
             sb = new StringBuilder();
-            dt = new DataTable();
             dt = dal.GetDepartments(0);
             sb.Append("<table cellpadding='2' cellspacing='0' style='width:80%' class='popupTable' id='tblDept'>");
             sb.Append("<tr class='gvHeaderStyle' align='left'><th>Code</th><th align='left'>Name</th><td align='left'>Head of<br/>the department</td><th> </th><th></th></tr>");

@@ -33,9 +33,6 @@ public partial class UserLevels : System.Web.UI.Page
                 ddlModule.Items.Add(new ListItem("Select", "-1"));
                 foreach (DataRow dr in dt.Rows)
                 {
-                
-                    short moduleid = Convert.ToInt16(dr["moduleid"]);
-              
                     ddlModule.Items.Add(new ListItem(dr["modulename"].ToString(), dr["moduleid"].ToString()));
                 }
 
@@ -122,24 +119,9 @@ public partial class UserLevels : System.Web.UI.Page
                     blnScrPrint = (drScrPermissions[0]["AllowPrint"] != System.DBNull.Value && bool.Parse(drScrPermissions[0]["AllowPrint"].ToString()) == true);
                     blnScrAllowAll = (drScrPermissions[0]["AllowAll"] != System.DBNull.Value && bool.Parse(drScrPermissions[0]["AllowAll"].ToString()) == true);
                     blnShowAllDataAll = (drScrPermissions[0]["ShowAllDeptData"] != DBNull.Value && bool.Parse(drScrPermissions[0]["ShowAllDeptData"].ToString())==true);
-                    if (blnShowAllDataAll)
+                    if (blnShowAllDataAll && blnScrDelete && blnScrEdit && blnScrNew && blnScrPrint && blnScrRead)
                     {
-                        if (blnScrDelete)
-                        {
-                            if (blnScrEdit)
-                            {
-                                if (blnScrNew)
-                                {
-                                    if (blnScrPrint)
-                                    {
-                                        if (blnScrRead)
-                                        {
-                                            blnScrAllowAll = true;
-                                        }
-                                    }
-                                }
-                            }
-                        }
+                        blnScrAllowAll = true;
                     }
                 }
                 scrlist.Append("<tr><td name='" + scrId.ToString() + "'>" + Convert.ToString(i + 1) + "</td>");
@@ -201,13 +183,13 @@ public partial class UserLevels : System.Web.UI.Page
             dr["LevelID"] = LevelId;
             dr["ModuleID"] = ModuleId;
             dr["ScreenId"] = strIdsSplitted[j];
-            dr["AllowRead"] = ((strReadsSplitted[j] == "1") ? 1 : 0) != 0;
-            dr["AllowNew"] = ((strNewsSplitted[j] == "1") ? 1 : 0) != 0;
-            dr["AllowEdit"] = ((strEditsSplitted[j] == "1") ? 1 : 0) != 0;
-            dr["AllowDelete"] = ((strDeletesSplitted[j] == "1") ? 1 : 0) != 0;
-            dr["AllowPrint"] = ((strPrintsSplitted[j] == "1") ? 1 : 0) != 0;
-            dr["AllowAll"] = ((strAllsSplitted[j] == "1") ? 1 : 0) != 0;
-            dr["ShowAllDeptData"] = ((strVisibilitysSplitted[j] == "1") ? 1 : 0) != 0;
+            dr["AllowRead"] = strReadsSplitted[j] == "1";
+            dr["AllowNew"] = strNewsSplitted[j] == "1";
+            dr["AllowEdit"] = strEditsSplitted[j] == "1";
+            dr["AllowDelete"] = strDeletesSplitted[j] == "1";
+            dr["AllowPrint"] = strPrintsSplitted[j] == "1";
+            dr["AllowAll"] = strAllsSplitted[j] == "1";
+            dr["ShowAllDeptData"] = strVisibilitysSplitted[j] == "1";
             tblPermissions.Rows.Add(dr);
         }
         return dal.InsertUserLevelsAndPermissions(LevelId, LevelName, ModuleId, tblPermissions);

@@ -58,7 +58,7 @@ public class Admin_changepassword : System.Web.UI.Page
                 if (cType == 'E' || cType == 'S' || cType == 'P')
                 {
                     CAPAdminDAL objAdmin = new CAPAdminDAL();
-                    resp = objAdmin.ChangePassword(Session["UserCode"].ToString(), OldPassword, NewPassword, Convert.ToChar(cType));
+                    resp = objAdmin.ChangePassword(Session["UserCode"].ToString(), OldPassword, NewPassword, cType);
                     if (resp == "")
                     {
                         FormsAuthentication.SignOut();

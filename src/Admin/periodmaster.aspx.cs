@@ -69,8 +69,7 @@ public partial class PeriodMaster : System.Web.UI.Page
     {
         string strReturn=string.Empty;
         YearIds = YearIds.Substring(0, YearIds.Length - 1);
-        string str = YearIds;
-        string[] arrStr = str.Split('|');
+        string[] arrStr = YearIds.Split('|');
         StrFromTIme = StrFromTIme.Substring(0, StrFromTIme.Length - 1);
         string[] arrStrfromTime = StrFromTIme.Split('|');
         StrToTime = StrToTime.Substring(0, StrToTime.Length - 1);
