@@ -26,7 +26,7 @@ public class CoursesMaster : System.Web.UI.Page, System.Web.SessionState.IRequir
     }
     #endregion
     #region Methods
-    [Ajax.AjaxMethodAttribute()]
+    [Ajax.AjaxMethod()]
     public string LoadCourses(bool AllowEdit,bool AllowNew)
     {
 
@@ -71,7 +71,7 @@ public class CoursesMaster : System.Web.UI.Page, System.Web.SessionState.IRequir
         sbNew.Append("~" + sbExisting.ToString());
         return sbNew.ToString();
     }
-    [Ajax.AjaxMethodAttribute()]
+    [Ajax.AjaxMethod()]
     public string InsertCourses(string CourseNames)
     {
         
@@ -79,7 +79,7 @@ public class CoursesMaster : System.Web.UI.Page, System.Web.SessionState.IRequir
         string errMsg= dalCourses.InsertCourses(CourseNames);
         return errMsg;
     }
-    [Ajax.AjaxMethodAttribute()]
+    [Ajax.AjaxMethod()]
     public string DeleteCourses(string CourseIds)
     {
 
@@ -89,18 +89,4 @@ public class CoursesMaster : System.Web.UI.Page, System.Web.SessionState.IRequir
     }
 
     #endregion 
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
-        }
-    }
-    protected System.Web.HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
 }

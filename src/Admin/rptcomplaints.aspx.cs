@@ -9,7 +9,7 @@ public class Admin_rptcomplaints : System.Web.UI.Page, System.Web.SessionState.I
         Ajax.Utility.RegisterTypeForAjax(typeof(AjaxGeneral));
     }
 
-    [Ajax.AjaxMethodAttribute()]
+    [Ajax.AjaxMethod()]
     public string ShowRegister(string fromDate, string toDate)
     {
         StringBuilder sbReport = new StringBuilder();
@@ -156,20 +156,4 @@ public class Admin_rptcomplaints : System.Web.UI.Page, System.Web.SessionState.I
     {
         return System.Web.HttpUtility.HtmlEncode(value.ToString());
     }
-
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
-        }
-    }
-    protected System.Web.HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
-
 }
