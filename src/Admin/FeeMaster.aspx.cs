@@ -12,15 +12,6 @@ public partial class FeeMaster : System.Web.UI.Page
 {
     CAPAdminDAL objAdmin = new CAPAdminDAL();
     DataTable dt;
-    protected Label lblError;
-    protected DropDownList drpCourse;
-    protected DropDownList ddlBatch;
-    protected DropDownList ddlYear;
-    protected DropDownList ddlSeatType;
-    protected DropDownList ddlRevenueHeads;
-    protected TextBox txtFeeName;
-    protected TextBox txtFee;
-    protected TextBox txtFinePerDay;
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
