@@ -73,14 +73,14 @@ public partial class Admin_coursecertificates : BasePage
 
         if (dgi.ItemType != ListItemType.Header && dgi.ItemType != ListItemType.Footer)
         {
-            string dt1 = dgi.Cells[2].Text;
+            string certUID = dgi.Cells[2].Text;
             HyperLink linkButton = (HyperLink)dgi.FindControl("linkEdit");
             linkButton.Attributes["onclick"] =
-            "window.open('preview.aspx?thisCertUID=" + dt1 + "','preview','width=1000,height=700,scrollbars=1,left=0,titlebars=1,resizable=1,toolbar=no,top=0'); return false;";
+            "window.open('preview.aspx?thisCertUID=" + certUID + "','preview','width=1000,height=700,scrollbars=1,left=0,titlebars=1,resizable=1,toolbar=no,top=0'); return false;";
             LinkButton linkButton1 = (LinkButton)dgi.FindControl("linkDelete");
             linkButton1.Attributes["onclick"] =
             "return confirm('Are you sure you want to delete this?')";
-            linkButton1.PostBackUrl = "coursecertificates.aspx?function=delete&CertUID=" + dt1;
+            linkButton1.PostBackUrl = "coursecertificates.aspx?function=delete&CertUID=" + certUID;
         }
     }
 

@@ -98,12 +98,12 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                             int acadamicYear = 0;
                                             if (int.TryParse(drSheet["acadamicyear"].ToString(), out  acadamicYear))
                                             {
-                                                int yearSlno = 0;
+                                                int yearId = 0;
                                                 int.TryParse(drSheet["year"].ToString(), out year);
                                                 DataRow[] drYears = dtYears.Select("courseid=" + courseId + " and slno=" + year);
                                                 if (drYears.Length > 0)
                                                 {
-                                                    yearSlno = Convert.ToInt32(drYears[0]["yearid"]);
+                                                    yearId = Convert.ToInt32(drYears[0]["yearid"]);
                                                     double totTution = 0;
                                                     double specialTution = 0;
                                                     if (drSheet["TuitionRAmount"].ToString().Trim() != string.Empty)
@@ -122,7 +122,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                                             double amount = 0;
                                                             if (double.TryParse(drSheet[col].ToString(), out amount))
                                                             {
-                                                                drr = dtFees.Select("studentid=" + existingStudentId + " and revenueid=" + revids[l] + " and yearid=" + yearSlno);
+                                                                drr = dtFees.Select("studentid=" + existingStudentId + " and revenueid=" + revids[l] + " and yearid=" + yearId);
                                                                 DataRow dr = null;
                                                                 if (drr.Length == 0)
                                                                 {
@@ -131,7 +131,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                                                     dr["revenueid"] = revids[l];
                                                                     dr["amount"] = amount;
                                                                     dr["actualamount"] = amount;
-                                                                    dr["yearid"] = yearSlno;
+                                                                    dr["yearid"] = yearId;
                                                                     dr["acadamicyear"] = acadamicYear;
 
                                                                     if (revids[l] == 10)
@@ -150,7 +150,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                                                     dr["studentid"] = existingStudentId;
                                                                     dr["revenueid"] = revids[l];
                                                                     dr["amount"] = amount;
-                                                                    dr["yearid"] = yearSlno;
+                                                                    dr["yearid"] = yearId;
                                                                     dr["acadamicyear"] = acadamicYear;
 
                                                                     if (revids[l] == 10)
@@ -319,12 +319,12 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                         {
                                             int existingStudentId = Convert.ToInt32(drr[0]["studentid"]);
                                             short courseId = Convert.ToInt16(drr[0]["cid"]);
-                                            int yearSlno = 0;
+                                            int yearId = 0;
                                             int.TryParse(drSheet["year"].ToString(), out year);
                                             DataRow[] drYears = dtYears.Select("courseid=" + courseId + " and slno=" + year);
                                             if (drYears.Length > 0)
                                             {
-                                                yearSlno = Convert.ToInt32(drYears[0]["yearid"]);
+                                                yearId = Convert.ToInt32(drYears[0]["yearid"]);
                                                 l = 0;
                                                 for (int col = 3; col < colCnt; col++)
                                                 {
@@ -333,7 +333,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                                         double amount = 0;
                                                         if (double.TryParse(drSheet[col].ToString(), out amount))
                                                         {
-                                                            drr = dtFees.Select("studentid=" + existingStudentId + " and revenueid=" + revids[l] + " and yearid=" + yearSlno);
+                                                            drr = dtFees.Select("studentid=" + existingStudentId + " and revenueid=" + revids[l] + " and yearid=" + yearId);
                                                             DataRow dr = null;
                                                             if (drr.Length == 0)
                                                             {
@@ -347,7 +347,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                                             dr["revenueid"] = revids[l];
                                                             dr["amount"] = (amount > 0 ? amount : 0);
                                                             dr["actualamount"] = (amount > 0 ? amount : 0);
-                                                            dr["yearid"] = yearSlno;
+                                                            dr["yearid"] = yearId;
                                                             if (drr.Length == 0)
                                                             {
                                                                 dtFees.Rows.Add(dr);
@@ -357,7 +357,7 @@ public class Admin_setcommitedfees : System.Web.UI.Page
                                                             {
                                                                 dr = dtAdvance.NewRow();
                                                                 dr["studentid"] = existingStudentId;
-                                                                dr["inyearid"] = yearSlno;
+                                                                dr["inyearid"] = yearId;
                                                                 dr["revenueid"] = revids[l];
                                                                 dr["amount"] = 0 - amount;
                                                                 dtAdvance.Rows.Add(dr);
